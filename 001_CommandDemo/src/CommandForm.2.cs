@@ -19,7 +19,6 @@ namespace CommandDemo
     public partial class CommandForm : Form
     {
         private IClient client = null;
-        private ProducerConsumerStream pcs = null;
 
         private HashSet<string> hs_tag = new HashSet<string>();		//for rssi counter
 
@@ -389,6 +388,7 @@ namespace CommandDemo
                 return;
             }
 
+            PacketDisplay display = new PacketDisplay { form = this, packetData = packetData };
             switch (cmdCode)
             {
                 case 0xFF:
@@ -728,6 +728,7 @@ namespace CommandDemo
                         // Trailing NUL bytes are trimmed only in the log file line; the on-screen
                         // line keeps them.
                         LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\tFirmware Version:" + ver.TrimEnd("\0".ToCharArray()));
+                        Invoke(new crossThreadUpdateUI(new VersionDisplay { owner = display, ver = ver }.ShowVersion));
                     }
                     break;
 
@@ -752,6 +753,7 @@ namespace CommandDemo
                 case 0x2E:
                     printLog("\tGet Session:" + packetData[5].ToString("X"));
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\tGet Session:" + packetData[5].ToString("X"));
+                    Invoke(new crossThreadUpdateUI(display.ShowSession));
                     break;
 
                 case 0x2F:
@@ -760,6 +762,7 @@ namespace CommandDemo
 
                 case 0x34:
                     printLog("\tGet Anti-collision Mode:" + packetData[5].ToString("X"));
+                    Invoke(new crossThreadUpdateUI(display.ShowAntiCollisionMode));
                     break;
 
                 case 0x35:
@@ -768,6 +771,7 @@ namespace CommandDemo
 
                 case 0x0D:
                     printLog("\tGet Query Param.:" + Convert.ToString(packetData[5], 2) + "," + Convert.ToString(packetData[6], 2) + ",");
+                    Invoke(new crossThreadUpdateUI(display.ShowQueryParameters));
                     break;
 
                 case 0x0E:
@@ -776,6 +780,7 @@ namespace CommandDemo
 
                 case 0x0B:
                     printLog("\tGet Select Param.:" + Convert.ToString(packetData[5], 2) + ",length:" + packetData[10].ToString() + ",");
+                    Invoke(new crossThreadUpdateUI(display.ShowSelectParameters));
                     break;
 
                 case 0x0C:
@@ -784,6 +789,7 @@ namespace CommandDemo
 
                 case 0x11:
                     printLog("\tGET RF channel:" + packetData[5].ToString() + "," + packetData[6].ToString());
+                    Invoke(new crossThreadUpdateUI(display.ShowChannel));
                     break;
 
                 case 0x12:
@@ -796,6 +802,7 @@ namespace CommandDemo
 
                 case 0x06:
                     printLog("\tGET Region:" + packetData[5].ToString("X"));
+                    Invoke(new crossThreadUpdateUI(display.ShowRegion));
                     break;
 
                 case 0x1B:
@@ -845,6 +852,7 @@ namespace CommandDemo
                         }
                         string tagStr = tagData.ToString();
                         printLog("\tread TagData:" + tagStr);
+                        Invoke(new crossThreadUpdateUI(new TagDisplay { owner = display, tagStr = tagStr }.ShowTag));
                     }
                     else
                     {
@@ -890,6 +898,7 @@ namespace CommandDemo
                             msg += String.Join<byte>(",", getRfidChannelIndex);
                             printLog(msg);
                             LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "]," + msg);
+                            Invoke(new crossThreadUpdateUI(new HoppingDisplay { owner = display, tablesize = tableSize }.CheckHoppingChannels));
                         }
                     }
                     else
@@ -912,6 +921,7 @@ namespace CommandDemo
                     if (packetData[1] == 1)
                     {
                         printLog("\tGET FH and LBT:Success!");
+                        Invoke(new crossThreadUpdateUI(display.ShowFhLbt));
                     }
                     else
                     {

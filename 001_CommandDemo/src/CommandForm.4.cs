@@ -344,7 +344,7 @@ namespace CommandDemo
             parm[10] = (byte)((CwSenseTime >> 0) & 0xFF);
             // The level is sent in tenths, truncated toward zero: 8.5 becomes 85, sent as 0x00
             // 0x55.
-            tmp = (UInt16)(LbtRfLevel * 10);
+            tmp = (UInt16)(Int16)(LbtRfLevel * 10);
             parm[11] = (byte)((tmp >> 8) & 0xFF);
             parm[12] = (byte)((tmp >> 0) & 0xFF);
 

@@ -9,7 +9,6 @@ namespace CommandDemo
 {
     public partial class CommandForm : Form
     {
-        private IClient client;                                 //socket
         private System.Threading.Thread monitorHBThread;        //thread of HB check
         private System.Threading.Thread reconnectThread;        //thread of reconnect
         private System.Threading.Thread ReadPcsThread;          //pool read thread
@@ -204,7 +203,6 @@ namespace CommandDemo
         #endregion
         #region Function
 
-        private string readerIP;
         /// <summary>
         /// This stream is shared by the receive thread, which writes to it, and the ReadPCS thread,
         /// which reads from it. It is null whenever no receive loop is running.

@@ -723,7 +723,7 @@ namespace CommandDemo
             }
             catch (Exception ex)
             {
-                LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.Error, GetType(), ex.ToString());
+                LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.ERROR, GetType(), ex.ToString());
                 return false;
             }
         }

@@ -295,7 +295,7 @@ namespace RFIDServiceDiscovery
                             info.wanninfo.ReaderIP = ip;
                             info.ReaderIP = ip;
                             info.type = SOURCE_TYPE.SOURCE_CRC;
-                            info.Crc = crc?Constants.CRC.CRC_DISABLE:Constants.CRC.CRC_ENABLE;
+                            info.Crc = crc?Constants.CRC.CRC_ENABLE:Constants.CRC.CRC_DISABLE;
                           
                             if (DevicesDiscover != null&&!stopReceiveATResp )
                             {
@@ -838,7 +838,7 @@ namespace RFIDServiceDiscovery
                             waitDone.Set();
                             continue;
                         }
-                        if (stringData.IndexOf("OK+SYSRST") > -1 || stringData.IndexOf("ERR+SYSRST") > -1)
+                        if (stringData.IndexOf("OK+SYSRST") > -1 || stringData.IndexOf("ERR+SYSRST") > -1 || stringData.IndexOf("RFID_RST") > -1)
                         {
                             ATCMDQueue.Enqueue(stringData);
                             waitDone.Set();
@@ -1984,9 +1984,9 @@ namespace RFIDServiceDiscovery
                     {
                     	try
                         {
-                            ssid = ss[0];
-                            passphrase = ss[2];
-                            encrypt = ss[1];
+                            ssid = ss[1];
+                            passphrase = ss[3];
+                            encrypt = ss[2];
                         }
                         catch
                         {
