@@ -199,6 +199,20 @@ namespace Tests
             Assert.Equal(new[] { "MyNet", "WPA2", "secret123" }, new[] { ssid, encrypt, passphrase });
             Assert.Equal(Result.InvalidParameter, d.SetWiFiConfig("MyNet", "WPA2", "secret123", "bad-mac"));
             Assert.Equal(NoAnswer, d.GetWiFiConfig(OtherMac, out ssid, out encrypt, out passphrase));
+
+            // A reader whose password isn't the library's admin password refuses the setting.
+            reader.Stop();
+            AtReader other = new AtReader(ReaderStandIn.Program.DefaultPort, "other");
+            other.Start();
+            try
+            {
+                Assert.Equal(WrongPassword, d.SetWiFiConfig("MyNet", "WPA2", "secret123", Mac));
+            }
+            finally
+            {
+                other.Stop();
+                reader.Start();
+            }
         }
 
         [Fact]

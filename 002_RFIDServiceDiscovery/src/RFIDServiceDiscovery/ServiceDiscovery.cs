@@ -2048,6 +2048,8 @@ namespace RFIDServiceDiscovery
                 else if (response.IndexOf("ERR+WIFISETTING") > -1)
                 {
                 	Console.WriteLine("dev {0}",response);
+                	string[] strList = response.Split(',');
+                	code = (Result)int.Parse(strList[1]);
                 }
                 else
                 {
