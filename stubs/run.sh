@@ -37,8 +37,9 @@ exec unshare -n bash -c '
     if [ -n "$STANDIN" ]; then
         mono "$STANDIN" --port 8899 --serial-port 8898 & pid=$!
         # socat ends when the serial port is closed; start it again for the next open.
-        (while true; do socat pty,link=/dev/ttyUSB9,raw,echo=0 tcp:127.0.0.1:8898 2>/dev/null; sleep 1; done) & bridge=$!
-        trap "kill $bridge $pid 2>/dev/null; pkill -f pty,link=/dev/ttyUSB9; wait $pid 2>/dev/null" EXIT
+        (trap "kill \$s 2>/dev/null; wait \$s; exit" TERM
+         while true; do socat pty,link=/dev/ttyUSB9,raw,echo=0 tcp:127.0.0.1:8898 2>/dev/null & s=$!; wait $s; sleep 1; done) & bridge=$!
+        trap "kill $bridge $pid 2>/dev/null; wait $bridge $pid 2>/dev/null" EXIT
         trap "exit 130" INT; trap "exit 143" TERM HUP
         sleep 1
     fi
