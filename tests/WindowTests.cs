@@ -125,8 +125,19 @@ namespace Tests
                 Assert.Equal(32, w.Read(() => w.Get<ComboBox>("cbCh").Items.Count));
                 w.Do(() => w.Get<ComboBox>("cbCh").SelectedIndex = 4);
                 Assert.Equal("865.9", w.Text("lbFreqency"));
+
+                // A channel that isn't a number is refused with an error box, and nothing is sent.
+                string channelText = w.Text("cbCh");
+                w.SetText("cbCh", "x");
+                w.Form.BeginInvoke(new Action(() => w.Get<Button>("buttonSetCh").PerformClick()));
+                Form box = null;
+                Window.WaitFor(() => (box = w.Read(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Error"))) != null, "the error box");
+                w.Do(() => box.Close());
+                w.SetText("cbCh", channelText);
+
                 w.Click("buttonSetCh");
                 w.WaitLog("SET RF channel:Success!");
+                Assert.Single(w.Log(), l => l.Contains("【Send   】BB0012"));
                 w.Check("fccRb");
                 w.Click("getRegionListBtn");
                 Window.WaitFor(() => w.IsChecked("koreaRb") && w.Text("cbCh") == "5", "region and channel read back");

@@ -722,7 +722,7 @@ namespace CommandDemo
 
                 case 0x03:
                     {
-                        int versionLength = packetData[3] | packetData[4];
+                        int versionLength = (packetData[3] << 8) | packetData[4];
                         string ver = Encoding.ASCII.GetString(packetData, 5, versionLength);
                         printLog("\tFirmware Version:" + ver);
                         // Trailing NUL bytes are trimmed only in the log file line; the on-screen

@@ -106,8 +106,8 @@ namespace CommandDemo
             TagLock[0] = (byte)0xBB;
             TagLock[1] = (byte)0x00;
             TagLock[2] = (byte)0x82;
-            TagLock[3] = (byte)((lowLayerLength - 5) >> 8);
-            TagLock[4] = (byte)((lowLayerLength - 5) & 0xff);
+            TagLock[3] = (byte)((lowLayerLength - 6) >> 8);
+            TagLock[4] = (byte)((lowLayerLength - 6) & 0xff);
             //Low layer-- REQUEST begin
             byte[] passwordBytes = Util.ToHexByte("".Equals(password) ? "00000000" : password);
             // Same password rule: empty means four zero bytes, and fewer than four bytes throws.
@@ -894,7 +894,7 @@ namespace CommandDemo
         }
         public static bool IsChineseTW()
         {
-            return System.Threading.Thread.CurrentThread.CurrentCulture.Name == "Zh-TW";
+            return System.Threading.Thread.CurrentThread.CurrentCulture.Name == "zh-TW";
         }
         public static bool IsEnglish()
         {
@@ -1082,6 +1082,7 @@ namespace CommandDemo
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                return;
             }
             data[1] = 0x00;
             SetRFchannel(data[0], data[1]);

@@ -334,10 +334,10 @@ namespace CommandDemo
                         // waits for 7 bytes, making a 12-byte frame.
                         while (pcs.DataPosition() < plen + 3)
                         {
-                            if (!client.IsAlive()) break;
+                            // A dropped link abandons the frame, as a timeout does.
+                            if (!client.IsAlive()) { timeOut = true; break; }
                             // After 5000 ms without a full frame, any bytes that did arrive are
-                            // drained into the log and the frame is abandoned. If nothing arrived,
-                            // the loop exits without setting timeOut.
+                            // drained into the log and the frame is abandoned.
                             if (Util.DateDiffMillSecond(DateTime.Now, timenow) >= 5000)
                             {
                                 if (pcs.DataPosition() > 0)
@@ -349,8 +349,8 @@ namespace CommandDemo
                                     ms.Seek(0, SeekOrigin.Begin);
                                     ms.Read(read, 0, (int)ms.Length);
                                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.ERROR, this.GetType(), "[" + readerIP + "],Receive Packet TimeOut,Current Data 【" + Util.ToHexString(read) + "】");
-                                    timeOut = true;
                                 }
+                                timeOut = true;
                                 break;
                             }
                             System.Threading.Thread.Sleep(1);

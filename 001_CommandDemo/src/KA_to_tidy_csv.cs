@@ -702,9 +702,11 @@ namespace CommandDemo
         {
             if (socket != null && socket.Connected)
             {
-                // Shutdown ends both directions before Close. Nothing is done unless the socket is
-                // connected.
+                // Shutdown ends both directions before Close, on a connected socket only.
                 socket.Shutdown(SocketShutdown.Both);
+            }
+            if (socket != null)
+            {
                 socket.Close();
             }
             return true;
@@ -792,11 +794,11 @@ namespace CommandDemo
         public static byte[] ToHexByte(string hexString)
         {
             hexString = hexString.Replace(" ", "");
-            // An odd length gets a space appended so the length divides by two. The last pair then
-            // ends in that space.
+            // An odd length gets a 0 appended so the length divides by two: "ABC" gives
+            // {0xAB, 0xC0}.
             if (hexString.Length % 2 != 0)
             {
-                hexString += " ";
+                hexString += "0";
             }
             byte[] bytes = new byte[hexString.Length / 2];
             for (int x = 0; x < bytes.Length; x++)
