@@ -249,13 +249,25 @@ namespace Tests
                 ATCommand.CMD_AT_RFID_FILTER(0, 0, "E2", true), ATCommand.CMD_AT_CRC(Constants.CRC.ON, Mac, "p"),
                 ATCommand.CMD_AT_WANN(null, null, null, null, Constants.DHCP.ON, Mac, "p"), ATCommand.CMD_AT_RTC("d", Mac, "p"),
                 ATCommand.CMD_AT_SYSSERVICE("ssh", true, Mac, "p"), ATCommand.CMD_AT_WIFI(null, null, null, Mac, "p"),
+                ATCommand.CMD_AT_RFID_LOCK(0, "00000000", "0A0B0C"),
             };
             foreach (string command in built)
             {
                 Assert.EndsWith("\r\n", command);
                 Assert.True(RFID.Util.CheckATCommandCRC(command.TrimEnd()), command);
             }
+            Assert.All(new[] { "OK+CRC,true,zz", "OK+CRC,true,", "OK+CRC,true,1ff" }, line => Assert.False(RFID.Util.CheckATCommandCRC(line), line));
             Assert.StartsWith("AT+CRC=true,00:11:22:33:44:55,p,", ATCommand.CMD_AT_CRC(Constants.CRC.ON, Mac, "p"));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.StartsWith("AT+RFID_Channel=902.25,903.5,", ATCommand.CMD_AT_RFID_Channel(new[] { 902.25, 903.5 }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.StartsWith("AT+WANN=,,,,dhcp,00:11:22:33:44:55,p,", ATCommand.CMD_AT_WANN(null, null, null, null, Constants.DHCP.ON, Mac.ToUpper(), "p"));
 
             string[] refused =

@@ -18,7 +18,7 @@ namespace Example
             ServiceDiscovery discovery = new ServiceDiscovery();
             discovery.DevicesDiscover += info =>
             {
-                // GetSysInfo sends its question twice, so each reader may answer twice.
+                // A reader may answer more than once (on each adapter, say): it is listed once.
                 lock (readers)
                 {
                     if (info.type != SOURCE_TYPE.SOURCE_CONNECTION || readers.Exists(d => d.ReaderMAC == info.device.ReaderMAC))

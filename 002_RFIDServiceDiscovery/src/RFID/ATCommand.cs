@@ -399,11 +399,11 @@ namespace RFID
             return Util.GetATCommandCRC(cmd);
         }
 
-        static string AT_RFID_LOCK = "AT+RFID_LOCK={0},{1},{2},{3}";
+        static string AT_RFID_LOCK = "AT+RFID_LOCK={0},{1},{2}";
 
         /// <summary>
-        /// The template has four placeholders but only three arguments are supplied. Any caller or
-        /// refactor must account for the count.
+        /// Bank, password and lock data, one placeholder each; password and data must be non-empty
+        /// hex strings.
         /// </summary>
         public static string CMD_AT_RFID_LOCK(Constants.MemoryBank mb, string password, string data)
         {
@@ -438,8 +438,8 @@ namespace RFID
 
         /// <summary>
         /// Every frequency must lie in 860.0..960.0 inclusive, and an empty array passes with no
-        /// channels. Values are joined with the current culture's double formatting, so a comma
-        /// decimal separator would merge with the list separators.
+        /// channels. Values are written with a decimal point whatever the culture, so they don't
+        /// merge with the list separators.
         /// </summary>
         public static string CMD_AT_RFID_Channel(double[] freList)
         {
@@ -463,7 +463,7 @@ namespace RFID
                 }
             }
 
-            var data = String.Join(",", freList);
+            var data = String.Join(",", freList.Select(fre => fre.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             ret = String.Format(AT_RFID_Channel, data);
             return Util.GetATCommandCRC(ret);
         }

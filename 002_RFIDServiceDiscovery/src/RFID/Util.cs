@@ -93,7 +93,7 @@ namespace RFID
 
                 return false;
             }
-            catch (IndexOutOfRangeException e)
+            catch (Exception e)
             {
                 Console.WriteLine("Check CRC excetion,{0}",e.ToString());
                 return false;

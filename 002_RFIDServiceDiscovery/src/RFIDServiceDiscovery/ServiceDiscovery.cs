@@ -20,8 +20,8 @@ namespace RFIDServiceDiscovery
         private int port = 6789;
         private int event_port = 6790;
         private Thread monitorRecThread;
-        private Queue<string> ATCMDQueue = new Queue<string>();
-        private Queue<string> WANNCMDQueue = new Queue<string>();
+        private ReplyQueue ATCMDQueue = new ReplyQueue();
+        private ReplyQueue WANNCMDQueue = new ReplyQueue();
         private bool bMonitorRecStart = false;
         private bool bReScanDevice = false;
         private ManualResetEvent exitDone = new ManualResetEvent(false);
@@ -58,7 +58,7 @@ namespace RFIDServiceDiscovery
             }
             catch (Exception )
             {
-                return null;
+                return new List<string>();
             }
             nets = NetworkInterface.GetAllNetworkInterfaces();
             foreach (NetworkInterface adapter in nets)
@@ -187,6 +187,7 @@ namespace RFIDServiceDiscovery
         public bool ServiceStop()
         {
             service_run = false;
+            bNetworkrec = false;
             int i=0;
            aTimer.Stop();
            bMonitorRecStart = false; 
@@ -622,7 +623,7 @@ namespace RFIDServiceDiscovery
                                   waitDone.Set();
                                   continue;
                               }
-                              if (stringData.IndexOf("OK+SYSRST") > -1 || stringData.IndexOf("ERR+SYSRST") > -1)
+                              if (stringData.IndexOf("OK+SYSRST") > -1 || stringData.IndexOf("ERR+SYSRST") > -1 || stringData.IndexOf("RFID_RST") > -1)
                               {
                                   ATCMDQueue.Enqueue(stringData);
                                   waitDone.Set();
@@ -886,6 +887,7 @@ namespace RFIDServiceDiscovery
                    break;
                } 
             }
+            sock.Close();
             networkRecExitEvent.Set();
         }
 
@@ -926,6 +928,8 @@ namespace RFIDServiceDiscovery
         private Result SendBoardcast(string data)
         {
             byte[] bufData = Encoding.ASCII.GetBytes(data);
+            // Cleared before the command goes out, so that a quick reply's signal isn't lost.
+            waitDone.Reset();
             IPEndPoint localEp = new IPEndPoint(IPAddress.Parse(multi_ip), event_port);
             IPEndPoint sendIP;
             UdpClient socket=null;
@@ -965,7 +969,7 @@ namespace RFIDServiceDiscovery
                     catch (SocketException se)
                     {
                         Console.WriteLine("sendbroadcast:{0}", se.ToString());
-                        break;
+                        socket.Close();
                     }
                       
                 }
@@ -1007,15 +1011,13 @@ namespace RFIDServiceDiscovery
                 return (Result)(-1);
             else
             {
-                sendATCmd(atcmd);
-                return Result.OK;
+                return sendATCmd(atcmd);
             }
         }
 
         private Result waitQueueTimeout(string cmd,int ms)
         {
    	        bool state = false;
-            waitDone.Reset();
             Task t = Task.Factory.StartNew(() =>
             {
                 state= waitDone.WaitOne(ms,false);
@@ -1440,7 +1442,6 @@ namespace RFIDServiceDiscovery
         public Result GetSysInfo()
         {
             string cmd = "AT+SYSINFO=?";
-            sendATCmd(cmd);
             Result code = sendATCmd(cmd);
             if (code != Result.OK)
             {
@@ -1455,7 +1456,6 @@ namespace RFIDServiceDiscovery
         public Result GetSysInfoNowait()
         {
             string cmd = "AT+SYSINFO=?";
-            sendATCmd(cmd);
             Result code = sendATCmd(cmd);
             stopReceiveATResp = false;
             if (code != Result.OK)
@@ -2058,6 +2058,44 @@ namespace RFIDServiceDiscovery
             }
             bSync = false;
             return code;
+        }
+
+        /// <summary>
+        /// The receive threads, one per adapter, enqueue replies while the caller's thread clears
+        /// and dequeues them, so each call holds the lock.
+        /// </summary>
+        private class ReplyQueue
+        {
+            private readonly Queue<string> replies = new Queue<string>();
+
+            public int Count
+            {
+                get { lock (replies) { return replies.Count; } }
+            }
+
+            public void Enqueue(string reply)
+            {
+                lock (replies)
+                {
+                    replies.Enqueue(reply);
+                }
+            }
+
+            public string Dequeue()
+            {
+                lock (replies)
+                {
+                    return replies.Dequeue();
+                }
+            }
+
+            public void Clear()
+            {
+                lock (replies)
+                {
+                    replies.Clear();
+                }
+            }
         }
     }
 }
