@@ -188,7 +188,6 @@ namespace RFIDServiceDiscovery
         {
             service_run = false;
             bNetworkrec = false;
-            int i=0;
            aTimer.Stop();
            bMonitorRecStart = false; 
            try
@@ -544,7 +543,6 @@ namespace RFIDServiceDiscovery
                             string stringData;
                             IPEndPoint sender1 = (IPEndPoint)Remote;
                             stringData = Encoding.ASCII.GetString(data, 0, recv).Trim('\0');
-                            string logData = sender1.Address.ToString() + " " + stringData;
                             
                             if(AtCommandReceive!=null)
                                 AtCommandReceive(sender1.Address.ToString(),stringData);
@@ -727,7 +725,6 @@ namespace RFIDServiceDiscovery
             IPEndPoint sender = new IPEndPoint(IPAddress.Any, port);
             EndPoint Remote = (EndPoint)sender;
 
-            DateTime noup=DateTime.Now;
             byte[] data = new byte[1024];
             while (bNetworkrec)
             {
@@ -759,7 +756,6 @@ namespace RFIDServiceDiscovery
                         string stringData="";
                         IPEndPoint sender1 = (IPEndPoint)Remote;
                         stringData = Encoding.ASCII.GetString(data, 0, recv).Trim('\0');
-                        string logData = sender1.Address.ToString() + " " + stringData;
 
                         if (AtCommandReceive != null)
                             AtCommandReceive(sender1.Address.ToString(), stringData);
@@ -1535,7 +1531,6 @@ namespace RFIDServiceDiscovery
         }
         public Result GetVersion(string targetMac,out string rversion)
         {
-            string str = "";
             if (string.IsNullOrEmpty(targetMac))
             {
                 rversion = "";
@@ -1621,7 +1616,6 @@ namespace RFIDServiceDiscovery
                 if (response.IndexOf("OK+RTC") > -1 )
                 {
 
-                    string[] strList = response.Split(',');
                     code = Result.OK;
                     
                 }
@@ -1790,7 +1784,6 @@ namespace RFIDServiceDiscovery
                 if (response.IndexOf("OK+SYSCLOCK") > -1)
                 {
 
-                    string[] strList = response.Split(',');
                     code = Result.OK;
 
                 }
@@ -1848,7 +1841,6 @@ namespace RFIDServiceDiscovery
                 string response = ATCMDQueue.Dequeue();
                 if (response.IndexOf("OK+SYSSERVICE") > -1)
                 {
-                    string[] strList = response.Split(',');
                     code = Result.OK;
 
                 }
