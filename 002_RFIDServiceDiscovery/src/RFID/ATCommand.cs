@@ -36,8 +36,7 @@ namespace RFID
 
         public static string CMD_HB_DATA()
         {
-            var cmd = AT_HB_DATA;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_HB_DATA);
         }
 
         public static string CMD_AT_HB(Constants.Heartbeat hb)
@@ -54,8 +53,7 @@ namespace RFID
         /// </summary>
         public static string CMD_AT_HB_QUERY(Constants.Heartbeat hb)
         {
-            var cmd = AT_HB_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_HB_QUERY);
         }
 
         static string AT_RFID_ANT = "AT+RFID_ANT={0},{1},{2},{3}";
@@ -71,8 +69,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_ANT_QUERY()
         {
-            var cmd = String.Format(AT_RFID_ANT_QUERY);
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_ANT_QUERY);
         }
 
         static string AT_RFID_POWER = "AT+RFID_POWER={0},{1},{2},{3}";
@@ -131,8 +128,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_POWER_QUERY()
         {
-            string cmd = AT_RFID_POWER_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_POWER_QUERY);
         }
 
 
@@ -150,8 +146,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_REGION_QUERY()
         {
-            string cmd = AT_RFID_REGION_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_REGION_QUERY);
         }
 
 
@@ -166,8 +161,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_MODE_QUERY()
         {
-            string cmd = AT_RFID_MODE_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_MODE_QUERY);
         }
 
         static string AT_RFID_TARGET = "AT+RFID_TARGET={0}";
@@ -181,8 +175,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_TARGET_QUERY()
         {
-            string cmd = AT_RFID_TARGET_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_TARGET_QUERY);
         }
 
         static string AT_RFID_SESSION = "AT+RFID_SESSION={0}";
@@ -196,8 +189,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_SESSION_QUERY()
         {
-            string cmd = AT_RFID_SESSION_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_SESSION_QUERY);
         }
 
         static string AT_RFID_START_INV = "AT+RFID_START_INV={0}";
@@ -256,8 +248,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_STOP_INV()
         {
-            string cmd = AT_RFID_STOP_INV;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_STOP_INV);
         }
 
         static string AT_RFID_FILTER = "AT+RFID_FILTER={0},{1},{2},{3}";
@@ -301,8 +292,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_CLS_FILTER()
         {
-            var cmd = AT_RFID_CLS_FILTER;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_CLS_FILTER);
         }
 
 
@@ -472,8 +462,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_ChannelStatus()
         {
-            var cmd = AT_RFID_ChannelStatus;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_ChannelStatus);
         }
 
         static string AT_RFID_AntennaCheck = "AT+RFID_AntennaCheck";
@@ -484,8 +473,7 @@ namespace RFID
         /// </summary>
         public static string CMD_AT_RFID_AntennaCheck()
         {
-            var cmd = AT_RFID_AntennaCheck;
-            return cmd;
+            return AT_RFID_AntennaCheck;
         }
 
         static string AT_RFID_GPI_MODE = "AT+RFID_GPI_MODE={0},{1}";
@@ -543,40 +531,35 @@ namespace RFID
 
         public static string CMD_AT_RFID_NName_QUERY()
         {
-            var cmd = AT_RFID_NName_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_NName_QUERY);
         }
 
         static string AT_RFID_Version = "AT+RFID_Version";
 
         public static string CMD_AT_RFID_Version()
         {
-            var cmd = AT_RFID_Version;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_Version);
         }
 
         static string AT_RFID_SAVECONF = "AT+RFID_SAVECONF";
 
         public static string CMD_AT_RFID_SAVECONF()
         {
-            var cmd = AT_RFID_SAVECONF;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_SAVECONF);
         }
 
         static string AT_RFID_DefaultConfig = "AT+RFID_DefaultConfig";
 
         public static string CMD_AT_RFID_DefaultConfig()
         {
-            var cmd = AT_RFID_DefaultConfig;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_DefaultConfig);
         }
 
         static string AT_DISCONNECT = "AT+DISCONNECT";
 
         public static string CMD_AT_DISCONNECT()
         {
-            var cmd = AT_DISCONNECT;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_DISCONNECT);
         }
 
         static string AT_RFID_RSSIFILTER = "AT+TAG_RSSIFILTER={0}";
@@ -603,8 +586,7 @@ namespace RFID
 
         public static string CMD_AT_RFID_RSSIFILTER_QUERY()
         {
-            string cmd = AT_RFID_RSSIFILTER_QUERY;
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_RFID_RSSIFILTER_QUERY);
         }
 
 
@@ -628,8 +610,7 @@ namespace RFID
 
         public static string CMD_AT_CRC_QUERY()
         {
-            var cmd = String.Format(AT_CRC_QUERY);
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_CRC_QUERY);
         }
 
         static string AT_VERSION_QUERY = "AT+VERSION=?";
@@ -637,8 +618,7 @@ namespace RFID
 
         public static string CMD_AT_VERSION_QUERY()
         {
-            var cmd = String.Format(AT_VERSION_QUERY);
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_VERSION_QUERY);
         }
 
         public static string CMD_AT_VERSION_BY_MAC(string MAC)
@@ -652,16 +632,14 @@ namespace RFID
 
         public static string CMD_AT_SYSINFO()
         {
-            var cmd = String.Format(AT_SYSINFO);
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_SYSINFO);
         }
 
         static string AT_WANN_QUERY = "AT+WANN=?";
 
         public static string CMD_AT_WANN_QUERY()
         {
-            var cmd = String.Format(AT_WANN_QUERY);
-            return Util.GetATCommandCRC(cmd);
+            return Util.GetATCommandCRC(AT_WANN_QUERY);
         }
 
         static string AT_WANN = "AT+WANN={0},{1},{2},{3},{4},{5},{6}";
@@ -746,9 +724,7 @@ namespace RFID
 
         public static string CMD_AT_CPUUUID_QUERY()
         {
-            var ret = "ERROR+";
-            ret = string.Format(AT_CPUUUID_QUERY);
-            return Util.GetATCommandCRC(ret);
+            return Util.GetATCommandCRC(AT_CPUUUID_QUERY);
         }
 
         static string AT_WIFI_QUERY = "AT+WIFISETTING=?,{0}";
