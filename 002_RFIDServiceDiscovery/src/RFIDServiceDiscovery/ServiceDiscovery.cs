@@ -39,7 +39,6 @@ namespace RFIDServiceDiscovery
         private bool bExistTimer = false;
         private List<string> GetNetworkInterfaceMessage()
         {
-            string add=""; 
             List<string> lists = new List<string>();
             List<string> listn = new List<string>();
             List<string> filter = new List<string>();
@@ -51,8 +50,7 @@ namespace RFIDServiceDiscovery
                 {
                     if (item.AddressFamily == AddressFamily.InterNetwork)
                     {
-                        add = item.ToString();
-                        lists.Add(add);
+                        lists.Add(item.ToString());
                     }
                 }
             }
@@ -97,8 +95,7 @@ namespace RFIDServiceDiscovery
                         }
                         if (ispass)
                         {
-                            IPInterfaceProperties ip = adapter.GetIPProperties();
-                            UnicastIPAddressInformationCollection ipCollection = ip.UnicastAddresses;
+                            UnicastIPAddressInformationCollection ipCollection = adapter.GetIPProperties().UnicastAddresses;
                             foreach (UnicastIPAddressInformation ipadd in ipCollection)
                             {
                                 if (ipadd.Address.AddressFamily == AddressFamily.InterNetwork)
@@ -108,8 +105,7 @@ namespace RFIDServiceDiscovery
                                     {
                                         continue;
                                     }
-                                    add = ipaddress;
-                                    listn.Add(add);
+                                    listn.Add(ipaddress);
                                 }
                             }   
                         }
@@ -910,8 +906,7 @@ namespace RFIDServiceDiscovery
                 }
                 while (!bReScanDevice)
                 {
-                    bool state = networkRecExitEvent.WaitOne(3000);
-                    if (state == true)
+                    if (networkRecExitEvent.WaitOne(3000))
                     {
                         Thread.Sleep(500);
                         break;
@@ -997,8 +992,7 @@ namespace RFIDServiceDiscovery
             byte[] cmdBytes = Encoding.Default.GetBytes(atcmd);
             byte xor = Util.GetXOR(cmdBytes);
             string fullCmd = atcmd + Convert.ToString(xor, 16) + "\r\n";
-            Result code = SendBoardcast(fullCmd);
-            return code;
+            return SendBoardcast(fullCmd);
         }
 
         public Result sendATCmd(string password, string atcmd)
@@ -1437,22 +1431,19 @@ namespace RFIDServiceDiscovery
 
         public Result GetSysInfo()
         {
-            string cmd = "AT+SYSINFO=?";
-            Result code = sendATCmd(cmd);
+            Result code = sendATCmd("AT+SYSINFO=?");
             if (code != Result.OK)
             {
                 return code;
             }
             stopReceiveATResp = false;
         	aTimer.Start();
-            Result res = waitQueueTimeout("SYSINFO", _responseTimeout);
-            return res;
+            return waitQueueTimeout("SYSINFO", _responseTimeout);
         }
 
         public Result GetSysInfoNowait()
         {
-            string cmd = "AT+SYSINFO=?";
-            Result code = sendATCmd(cmd);
+            Result code = sendATCmd("AT+SYSINFO=?");
             stopReceiveATResp = false;
             if (code != Result.OK)
             {
@@ -1513,8 +1504,7 @@ namespace RFIDServiceDiscovery
             SendBoardcast(cmd);
             stopReceiveATResp = false;
             aTimer.Start();
-            Result code = waitQueueTimeout("CRC", _responseTimeout);
-            return code;
+            return waitQueueTimeout("CRC", _responseTimeout);
         }
 
         public Result GetVersion()
@@ -1526,8 +1516,7 @@ namespace RFIDServiceDiscovery
             SendBoardcast(cmd);
             stopReceiveATResp = false;
             aTimer.Start();
-            Result code = waitQueueTimeout("VERSION", _responseTimeout);
-            return code;
+            return waitQueueTimeout("VERSION", _responseTimeout);
         }
         public Result GetVersion(string targetMac,out string rversion)
         {
@@ -1941,8 +1930,7 @@ namespace RFIDServiceDiscovery
             SendBoardcast(cmd);
             stopReceiveATResp = false;
             aTimer.Start();
-            Result code = waitQueueTimeout("CPUUUID", _responseTimeout);
-            return code;
+            return waitQueueTimeout("CPUUUID", _responseTimeout);
         }
         
         //-8997错误输入
