@@ -123,7 +123,7 @@ namespace RFID
         {
             // Gives Unix epoch seconds in UTC with three decimals, such as "1.500" for 1.5 s after
             // the epoch. The decimal mark follows the current culture.
-            return Convert.ToDouble((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString("0.000");
+            return (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds.ToString("0.000");
         }
     }
 }

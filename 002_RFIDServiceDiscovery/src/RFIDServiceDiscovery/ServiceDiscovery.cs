@@ -496,11 +496,10 @@ namespace RFIDServiceDiscovery
             sock.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             IPEndPoint iep = new IPEndPoint(IPAddress.Parse(localIP), port);
 
-            EndPoint ep = (EndPoint)iep;
-            sock.Bind(ep);
+            sock.Bind(iep);
 
             IPEndPoint sender = new IPEndPoint(IPAddress.Any, port);
-            EndPoint Remote = (EndPoint)sender;
+            EndPoint Remote = sender;
 
 
             try
@@ -683,8 +682,7 @@ namespace RFIDServiceDiscovery
                    sock.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                    IPEndPoint iep = new IPEndPoint(IPAddress.Parse(host), port);
 
-                   EndPoint ep = (EndPoint)iep;
-                   sock.Bind(ep);
+                   sock.Bind(iep);
                    try
                    {
                        MulticastOption mcastOption;
@@ -719,7 +717,7 @@ namespace RFIDServiceDiscovery
             Socket sock =socket;
 
             IPEndPoint sender = new IPEndPoint(IPAddress.Any, port);
-            EndPoint Remote = (EndPoint)sender;
+            EndPoint Remote = sender;
 
             byte[] data = new byte[1024];
             while (bNetworkrec)
