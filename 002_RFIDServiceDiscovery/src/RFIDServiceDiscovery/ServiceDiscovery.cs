@@ -1073,7 +1073,7 @@ namespace RFIDServiceDiscovery
             if (string.IsNullOrEmpty(mac) || string.IsNullOrEmpty(password))
             {
                 rinfo = info;
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             bSync = true;
             string cmd = String.Format("AT+WANN={0},{1}",mac,password);
@@ -1130,7 +1130,7 @@ namespace RFIDServiceDiscovery
             if (string.IsNullOrEmpty(mac) || string.IsNullOrEmpty(password))
             {
                 rwanninfo = info;
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             WANNCMDQueue.Clear();
             
@@ -1194,7 +1194,7 @@ namespace RFIDServiceDiscovery
                 if (string.IsNullOrEmpty(info.wanninfo.ReaderIP) || string.IsNullOrEmpty(info.wanninfo.ReaderMask) 
                     || string.IsNullOrEmpty(info.wanninfo.ReaderGW) || string.IsNullOrEmpty(info.wanninfo.ReaderDNS))
                 {
-                    return (Result)(-8997);
+                    return Result.InvalidParameter;
                 }
 
                 if (IsValidIp(info.wanninfo.ReaderIP) && IsValidIp(info.wanninfo.ReaderMask) && IsValidIp(info.wanninfo.ReaderGW) && IsValidIp(info.wanninfo.ReaderDNS))
@@ -1204,17 +1204,17 @@ namespace RFIDServiceDiscovery
                 else
                 {
                     Console.WriteLine("Invalid IP or gw parameter");
-                    return (Result)(-8997);
+                    return Result.InvalidParameter;
                 }
             }
             if (string.IsNullOrEmpty(info.wanninfo.ReaderMAC))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if(!IsValidMac(info.wanninfo.ReaderMAC))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);     	
+                return Result.InvalidParameter;     	
             }
             bSync = true;
             WANNCMDQueue.Clear();
@@ -1254,7 +1254,7 @@ namespace RFIDServiceDiscovery
                 if (string.IsNullOrEmpty(ip) || string.IsNullOrEmpty(netmask) || string.IsNullOrEmpty(gateway) || string.IsNullOrEmpty(dns))
                 {
 
-                    return (Result)(-8997);
+                    return Result.InvalidParameter;
                 }
 
                 if (IsValidIp(ip) && IsValidIp(netmask) && IsValidIp(gateway) && IsValidIp(dns))
@@ -1264,13 +1264,13 @@ namespace RFIDServiceDiscovery
                 else
                 {
                     Console.WriteLine("Invalid IP or gw parameter");
-                    return (Result)(-8997);
+                    return Result.InvalidParameter;
                 }
             }
             if (string.IsNullOrEmpty(targetMac) || string.IsNullOrEmpty(password))
             {
 
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
 
             string cmd = ATCommand.CMD_AT_WANN(ip, netmask, gateway, dns, dhcp, targetMac, password);
@@ -1309,11 +1309,11 @@ namespace RFIDServiceDiscovery
         {
  	        string cmd=ATCommand.CMD_AT_RFID_STATUS(targetMAC);
             if ( cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             if (!IsValidMac(targetMAC.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             stopReceiveATResp = false;
@@ -1347,11 +1347,11 @@ namespace RFIDServiceDiscovery
         {
             string cmd=ATCommand.CMD_AT_SYSRST(targetMAC.ToLower(),password);
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             if (!IsValidMac(targetMAC.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             stopReceiveATResp = false;
@@ -1389,11 +1389,11 @@ namespace RFIDServiceDiscovery
         {
             string cmd=ATCommand.CMD_AT_RFID_RST(targetMAC.ToLower(),password);
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             if (!IsValidMac(targetMAC.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             stopReceiveATResp = false;
@@ -1454,11 +1454,11 @@ namespace RFIDServiceDiscovery
         {
             string cmd=ATCommand.CMD_AT_CRC(bStatus, targetMAC, password);
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             if (!IsValidMac(targetMAC.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             stopReceiveATResp = false;
@@ -1497,7 +1497,7 @@ namespace RFIDServiceDiscovery
         {
             string cmd = ATCommand.CMD_AT_CRC_QUERY();
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
  	        ATCMDQueue.Clear();
             SendBoardcast(cmd);
             stopReceiveATResp = false;
@@ -1509,7 +1509,7 @@ namespace RFIDServiceDiscovery
         {
             string cmd = ATCommand.CMD_AT_VERSION_QUERY();
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
             stopReceiveATResp = false;
@@ -1521,19 +1521,19 @@ namespace RFIDServiceDiscovery
             if (string.IsNullOrEmpty(targetMac))
             {
                 rversion = "";
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetMac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
                 rversion = "";
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string cmd = ATCommand.CMD_AT_VERSION_BY_MAC(targetMac);
             if (cmd.IndexOf("ERROR+") > -1)
             {
                 rversion = "";
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
@@ -1578,18 +1578,18 @@ namespace RFIDServiceDiscovery
         {
             if (string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetmac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string date = DateTime.Now.ToString("MMddHHmmyyyy.ss fff");
             string cmd = ATCommand.CMD_AT_RTC(date, targetmac, password);
             if (cmd.IndexOf("ERROR+") > -1)
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
@@ -1635,17 +1635,17 @@ namespace RFIDServiceDiscovery
             datestr = "";
             if (string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetmac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string cmd = ATCommand.CMD_AT_RTC_QUERY(targetmac, password);
             if (cmd.IndexOf("ERROR+") > -1)
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
@@ -1691,17 +1691,17 @@ namespace RFIDServiceDiscovery
             datestr = "";
             if (string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetmac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string cmd = ATCommand.CMD_AT_SYSCLOCK_QUERY(targetmac, password);
             if (cmd.IndexOf("ERROR+") > -1)
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
@@ -1746,18 +1746,18 @@ namespace RFIDServiceDiscovery
         {
             if (string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetmac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string date = DateTime.Now.ToString("MMddHHmmyyyy.ss fff");
             string cmd = ATCommand.CMD_AT_SYSCLOCK(date, targetmac, password);
             if (cmd.IndexOf("ERROR+") > -1)
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
@@ -1800,22 +1800,22 @@ namespace RFIDServiceDiscovery
         {
             if (string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (string.IsNullOrEmpty(servicename))
             {
                 Console.WriteLine("Invalid servicename");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetmac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string cmd = ATCommand.CMD_AT_SYSSERVICE(servicename, status,targetmac, password);
             if (cmd.IndexOf("ERROR+") > -1)
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
@@ -1858,22 +1858,22 @@ namespace RFIDServiceDiscovery
             rstatus = false;
             if (string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (string.IsNullOrEmpty(servicename))
             {
                 Console.WriteLine("Invalid servicename");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetmac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string cmd = ATCommand.CMD_AT_SYSSERVICE_QUERY(servicename, targetmac, password);
             if (cmd.IndexOf("ERROR+") > -1)
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
@@ -1923,7 +1923,7 @@ namespace RFIDServiceDiscovery
         {
             string cmd = ATCommand.CMD_AT_CPUUUID_QUERY();
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
             stopReceiveATResp = false;
@@ -1940,11 +1940,11 @@ namespace RFIDServiceDiscovery
             Result code = (Result)(-9997);
         	if(string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string cmd=ATCommand.CMD_AT_WIFI_QUERY(targetmac);
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
             stopReceiveATResp = false;
@@ -1994,16 +1994,16 @@ namespace RFIDServiceDiscovery
             Result code = (Result)(-9997);
             if(string.IsNullOrEmpty(targetmac))
             {
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             if (!IsValidMac(targetmac.ToUpper()))
             {
                 Console.WriteLine("Invalid Mac address");
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             }
             string cmd = ATCommand.CMD_AT_WIFI(ssid, encrypt, passphrase, targetmac, ADMIN_PASSWORD);
             if (cmd.IndexOf("ERROR+") > -1)
-                return (Result)(-8997);
+                return Result.InvalidParameter;
             ATCMDQueue.Clear();
             SendBoardcast(cmd);
             stopReceiveATResp = false;
