@@ -78,16 +78,16 @@ namespace RFID
                 return false;
             try
             {
-                String uXOR = data.Substring(index + 1).Trim();
-                byte uXOR1 = Convert.ToByte(uXOR, 16);
+                String xorText = data.Substring(index + 1).Trim();
+                byte receivedXOR = Convert.ToByte(xorText, 16);
 
                 // The retained prefix includes the comma, matching how GetATCommandCRC computed
                 // the value.
                 string noCRCData = data.Substring(0,index + 1);
                 byte[] CmdBytes = System.Text.Encoding.Default.GetBytes(noCRCData);
-                byte uXOR2 = GetXOR(CmdBytes);
+                byte computedXOR = GetXOR(CmdBytes);
 
-                if (uXOR2 == uXOR1)
+                if (computedXOR == receivedXOR)
                     return true; 
 
 

@@ -39,8 +39,8 @@ namespace RFIDServiceDiscovery
         private bool bExistTimer = false;
         private List<string> GetNetworkInterfaceMessage()
         {
-            List<string> lists = new List<string>();
-            List<string> listn = new List<string>();
+            List<string> hostAddresses = new List<string>();
+            List<string> adapterAddresses = new List<string>();
             List<string> filter = new List<string>();
             NetworkInterface[] nets = null;
             try
@@ -50,7 +50,7 @@ namespace RFIDServiceDiscovery
                 {
                     if (item.AddressFamily == AddressFamily.InterNetwork)
                     {
-                        lists.Add(item.ToString());
+                        hostAddresses.Add(item.ToString());
                     }
                 }
             }
@@ -105,7 +105,7 @@ namespace RFIDServiceDiscovery
                                     {
                                         continue;
                                     }
-                                    listn.Add(ipaddress);
+                                    adapterAddresses.Add(ipaddress);
                                 }
                             }   
                         }
@@ -113,9 +113,9 @@ namespace RFIDServiceDiscovery
                 }
             }
 
-            foreach (string s in lists)
+            foreach (string s in hostAddresses)
             {
-                if (listn.Contains(s))
+                if (adapterAddresses.Contains(s))
                     filter.Add(s);
             }
             return filter;
@@ -240,8 +240,8 @@ namespace RFIDServiceDiscovery
             Console.WriteLine("ERR Length {0} {1}",cp.Length,cp[0]);
             if(cp.Length<1)
                 Console.WriteLine("Not OK");
-            string[] temp = cp[0].Split('+');
-            switch (temp[1].Trim().ToUpper())
+            string[] head = cp[0].Split('+');
+            switch (head[1].Trim().ToUpper())
             {
                 case "CRC":
                     Console.WriteLine("Seting or Query CRC ERR {0}",cp[1]);
@@ -274,8 +274,8 @@ namespace RFIDServiceDiscovery
             string[] cp = data.Split(',');
             if (cp.Length < 1)
                 Console.WriteLine("Not OK");
-            string[] temp = cp[0].Split('+');
-            switch (temp[1].Trim().ToUpper())
+            string[] head = cp[0].Split('+');
+            switch (head[1].Trim().ToUpper())
             {
                 case "CRC":
                     if (cp.Length == 5)
@@ -919,7 +919,7 @@ namespace RFIDServiceDiscovery
             byte[] bufData = Encoding.ASCII.GetBytes(data);
             // Cleared before the command goes out, so that a quick reply's signal isn't lost.
             waitDone.Reset();
-            IPEndPoint localEp = new IPEndPoint(IPAddress.Parse(multi_ip), event_port);
+            IPEndPoint groupEp = new IPEndPoint(IPAddress.Parse(multi_ip), event_port);
             IPEndPoint sendIP;
             UdpClient socket=null;
             networklist = GetNetworkInterfaceMessage();
@@ -951,7 +951,7 @@ namespace RFIDServiceDiscovery
                     {
                         socket.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                         socket.JoinMulticastGroup(IPAddress.Parse(multi_ip), sendIP.Address);
-                        socket.Send(bufData, bufData.Length, localEp);
+                        socket.Send(bufData, bufData.Length, groupEp);
                         Thread.Sleep(5);
                         socket.Close();
                     }
