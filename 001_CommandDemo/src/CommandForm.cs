@@ -305,21 +305,21 @@ namespace CommandDemo
                     try {
                         // At least 5 bytes must be buffered before the fixed header is read, so
                         // the five ReadByte calls below have data behind them.
-                        if (pcs.DataPosition() < 5) 
+                        if (pcs.UnreadLength() < 5) 
                         { System.Threading.Thread.Sleep(1); continue; }
                         MemoryStream ms = new MemoryStream();
                         byte h0 = (byte)pcs.ReadByte();                         //读头[8位]
                         // Any first byte other than 187 is discarded on its own, so the parser
                         // resynchronises one byte at a time until a header byte lines up.
-                        if (h0 != 187) {
+                        if (h0 != RcpProtocol.PREAMBLE) {
                             LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.ERROR, this.GetType(), "[" + readerIP + "],First Header ERROR【" + Convert.ToString(h0, 16) + "】");
                             ms.Close(); continue;
                         }
                         ms.WriteByte(h0);
-                        byte h1 = (byte)pcs.ReadByte();                         //IP头[8位]
-                        ms.WriteByte(h1);
-                        byte type = (byte)pcs.ReadByte();                       //类型[8位]
-                        ms.WriteByte(type);
+                        byte msgType = (byte)pcs.ReadByte();                    //类型[8位]
+                        ms.WriteByte(msgType);
+                        byte cmdCode = (byte)pcs.ReadByte();
+                        ms.WriteByte(cmdCode);
                         byte lenH = (byte)pcs.ReadByte();
                         byte lenL = (byte)pcs.ReadByte();
                         // The length is big-endian, so it ranges from 0 to 65535. lenH = 0x01 and
@@ -330,9 +330,9 @@ namespace CommandDemo
                         bool timeOut = false;
                         DateTime timenow = DateTime.Now;                        //接收超时 
                         // The loop waits until plen + 3 more bytes are buffered after the 5 header
-                        // bytes: the payload, two CRC bytes and one trailing byte. For plen = 4 it
-                        // waits for 7 bytes, making a 12-byte frame.
-                        while (pcs.DataPosition() < plen + 3)
+                        // bytes: the payload, the end mark and two CRC bytes. For plen = 4 it waits
+                        // for 7 bytes, making a 12-byte frame.
+                        while (pcs.UnreadLength() < plen + 3)
                         {
                             // A dropped link abandons the frame, as a timeout does.
                             if (!client.IsAlive()) { timeOut = true; break; }
@@ -340,9 +340,9 @@ namespace CommandDemo
                             // drained into the log and the frame is abandoned.
                             if (Util.DateDiffMillSecond(DateTime.Now, timenow) >= 5000)
                             {
-                                if (pcs.DataPosition() > 0)
+                                if (pcs.UnreadLength() > 0)
                                 {
-                                    byte[] Outdate = new byte[pcs.DataPosition()];
+                                    byte[] Outdate = new byte[pcs.UnreadLength()];
                                     pcs.Read(Outdate, 0, Outdate.Length);
                                     ms.Write(Outdate, 0, Outdate.Length);
                                     byte[] read = new byte[ms.Length];
@@ -363,32 +363,32 @@ namespace CommandDemo
                         /*
                          * 解析数据内容             
                          */
-                        byte CrcH, CrcL, con;
-                        CrcH = (byte)pcs.ReadByte();
-                        ms.WriteByte(CrcH);                                      //校验码[16位]                                
-                        CrcL = (byte)pcs.ReadByte();
-                        con = (byte)pcs.ReadByte();
-                        ms.WriteByte(CrcL);
-                        ms.WriteByte(con);
+                        byte endMark, crcH, crcL;
+                        endMark = (byte)pcs.ReadByte();
+                        ms.WriteByte(endMark);
+                        crcH = (byte)pcs.ReadByte();                            //校验码[16位]
+                        crcL = (byte)pcs.ReadByte();
+                        ms.WriteByte(crcH);
+                        ms.WriteByte(crcL);
 
                         ms.Flush();
 
                         // The frame is rebuilt in wire order: 5 header bytes, plen payload bytes,
-                        // CrcH, CrcL and the trailing byte. For plen = 4 this is 12 bytes, with
-                        // the CRC at indexes 9 and 10 and the trailing byte at 11.
+                        // the end mark, crcH and crcL. For plen = 4 this is 12 bytes, with the end
+                        // mark at index 9 and the CRC at indexes 10 and 11.
                         byte[] crcdata = new byte[plen + 8];
                         crcdata[0] = h0;
-                        crcdata[1] = h1;
-                        crcdata[2] = type;
+                        crcdata[1] = msgType;
+                        crcdata[2] = cmdCode;
                         crcdata[3] = lenH;
                         crcdata[4] = lenL;
                         Array.Copy(data, 0, crcdata, 5, plen);
-                        crcdata[5 + plen] = CrcH;
-                        crcdata[5 + plen + 1] = CrcL;
-                        crcdata[5 + plen + 2] = con;
+                        crcdata[5 + plen] = endMark;
+                        crcdata[5 + plen + 1] = crcH;
+                        crcdata[5 + plen + 2] = crcL;
 
-                        // The check passes only when the CRC16 over all plen + 8 bytes, CRC bytes
-                        // and trailing byte included, comes out as zero. On failure the whole
+                        // The check passes only when the CRC16 over all plen + 8 bytes, end mark
+                        // and CRC bytes included, comes out as zero. On failure the whole
                         // frame is logged and dropped, and scanning resumes at the byte after it.
                         if (CRCCalculator.Cal_CRC16(crcdata) != 0)//CRC校验
                         {
@@ -400,14 +400,11 @@ namespace CommandDemo
                             continue;
                         }
 
-                        byte[] recv = new byte[ms.Length];
-                        ms.Seek(0, SeekOrigin.Begin);
-                        ms.Read(recv, 0, (int)ms.Length);
                         ms.Close();
                         // The parser receives the complete checked frame, header and CRC included,
                         // not just the payload.
                         ParsePacket(crcdata);
-                        if (pcs != null) { pcs.CopyTo(); }
+                        if (pcs != null) { pcs.DropReadBytes(); }
                     }
 
                     catch (Exception e)

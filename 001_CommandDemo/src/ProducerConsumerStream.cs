@@ -47,7 +47,7 @@ namespace CommandDemo
         /// <summary>
         /// The count of bytes written and not yet read.
         /// </summary>
-        public int DataPosition()
+        public int UnreadLength()
         {
             lock (sync)
             {
@@ -58,7 +58,7 @@ namespace CommandDemo
         /// <summary>
         /// Drops the bytes already read, keeping the rest.
         /// </summary>
-        public void CopyTo()
+        public void DropReadBytes()
         {
             lock (sync)
             {
