@@ -41,7 +41,7 @@ namespace CommandDemo
             byte len = tagnumber;
             // Payload is tagnumber, readtime, then two zero bytes; every caller shown passes 0 for
             // both.
-            SendCommand(new byte[] { 0xBB, 0x00, 0x25, 0x00, 0x04, len, offset, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_READ_C_UII_TID, 0x00, 0x04, len, offset, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
         private void StartInventoryWithRSSI( byte tagnumber,  byte readtime)
         {
@@ -49,37 +49,37 @@ namespace CommandDemo
             byte len = tagnumber;
             // Payload 0x02, tagnumber, readtime, 0xFF, 0xFF; the length field 5 counts these
             // bytes.
-            SendCommand(new byte[] { 0xBB, 0x00, 0x38, 0x00, 0x05, 0x02, len, offset, 0xFF, 0xFF, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_STRT_AUTO_READ_RSSI, 0x00, 0x05, 0x02, len, offset, 0xFF, 0xFF, RcpProtocol.ENDMARK });
         }
         private void StopInventory()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x37, 0x00, 0x00, 0x7E});
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_STOP_AUTO_READ_EX, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void SetRegion( int regionList)
         {
             // Only the low byte of regionList is sent.
-            SendCommand(new byte[] { 0xBB, 0x00, 0x07, 0x00, 0x01, (byte)regionList, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_REGION, 0x00, 0x01, (byte)regionList, RcpProtocol.ENDMARK });
         }
 
         private void GetRegion()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x06, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_REGION, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void OpenModule()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0xF4, 0x00, 0x01, 0x01, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_OPEN, 0x00, 0x01, 0x01, RcpProtocol.ENDMARK });
         }
 
         private void CloseModule()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0xF5, 0x00, 0x01, 0x00, 0x7E});
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_CLOSE, 0x00, 0x01, 0x00, RcpProtocol.ENDMARK });
         }
 
         private bool SendHB()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0xF1, 0x00, 0x01, 0xF1, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_HEARTBEAT, 0x00, 0x01, 0xF1, RcpProtocol.ENDMARK });
             printLog("\t"+DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " Send HB");
             // Always returns true; the send result is not reported.
             return true;
@@ -87,7 +87,7 @@ namespace CommandDemo
 
         private void SetHearbeat(bool bHBEnable)
         {
-            byte[] request = new byte[] { 0xBB, 0x00, 0xF6, 0x00, 0x01, 0x00, 0x7E };
+            byte[] request = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_HEARTBEAT, 0x00, 0x01, 0x00, RcpProtocol.ENDMARK };
             request[5] = bHBEnable ? (byte)0x01 : (byte)0x00;
             SendCommand(request);
         }
@@ -103,9 +103,9 @@ namespace CommandDemo
             byte[] TagLock = new byte[lowLayerLength];
 
             //Low layer-- Command Begin
-            TagLock[0] = (byte)0xBB;
-            TagLock[1] = (byte)0x00;
-            TagLock[2] = (byte)0x82;
+            TagLock[0] = RcpProtocol.PREAMBLE;
+            TagLock[1] = RcpProtocol.RCP_MSG_CMD;
+            TagLock[2] = RcpProtocol.RCP_CMD_LOCK_C;
             TagLock[3] = (byte)((lowLayerLength - 6) >> 8);
             TagLock[4] = (byte)((lowLayerLength - 6) & 0xff);
             //Low layer-- REQUEST begin
@@ -123,7 +123,7 @@ namespace CommandDemo
             TagLock[11 + epc.Length] = (byte)((lockFlag >> 16) & 0xFF);
             TagLock[11 + epc.Length + 1] = (byte)((lockFlag >> 8) & 0xFF);
             TagLock[11 + epc.Length + 2] = (byte)(lockFlag & 0xFF);
-            TagLock[11 + epc.Length + 3] = (byte)0x7E;
+            TagLock[11 + epc.Length + 3] = RcpProtocol.ENDMARK;
             SendCommand(TagLock);
         }
         private void Tag_Write( byte mb, int offset, String data, String targetEPC, String password)
@@ -140,9 +140,9 @@ namespace CommandDemo
                 offset = offset + 2;
             }
             //Low layer-- Command Begin
-            TagWrite[0] = (byte)0xBB;
-            TagWrite[1] = (byte)0x00;
-            TagWrite[2] = (byte)0x46;
+            TagWrite[0] = RcpProtocol.PREAMBLE;
+            TagWrite[1] = RcpProtocol.RCP_MSG_CMD;
+            TagWrite[2] = RcpProtocol.RCP_CMD_WRIT_C_DT;
             TagWrite[3] = (byte)((lowLayerLength - 6) >> 8);
             TagWrite[4] = (byte)((lowLayerLength - 6) & 0xff);
             //Low layer-- REQUEST begin
@@ -165,7 +165,7 @@ namespace CommandDemo
             TagWrite[11 + epc.Length + 3] = (byte)((DataIndex) >> 8);
             TagWrite[11 + epc.Length + 4] = (byte)((DataIndex) & 0xFF);//Low layer-- Data
             Array.Copy(TData,0, TagWrite,11 + epc.Length + 5, TData.Length);
-            TagWrite[11 + epc.Length + TData.Length + 5] = (byte)0x7E;
+            TagWrite[11 + epc.Length + TData.Length + 5] = RcpProtocol.ENDMARK;
             SendCommand(TagWrite);
         }
          private void Tag_READ( byte mb, int offset, int lenWords, String targetEPC, String password)
@@ -179,9 +179,9 @@ namespace CommandDemo
                 offset = offset + 2;
             }
             //Low layer-- Command Begin
-            TagRead[0] = (byte)0xBB;
-            TagRead[1] = (byte)0x00;
-            TagRead[2] = (byte)0x29;
+            TagRead[0] = RcpProtocol.PREAMBLE;
+            TagRead[1] = RcpProtocol.RCP_MSG_CMD;
+            TagRead[2] = RcpProtocol.RCP_CMD_READ_C_DT;
             // Frame layout: 0xBB, 0x00, command, two-byte big-endian payload length, payload,
             // 0x7E. The payload is password (4) + EPC length (2) + EPC + bank (1) + offset (2) +
             // word count (2), that is epc.Length + 11, which equals lowLayerLength - 6.
@@ -205,7 +205,7 @@ namespace CommandDemo
             TagRead[11 + epc.Length + 2] = (byte)(offset & 0xFF);
             TagRead[11 + epc.Length + 3] = (byte)((lenWords) >> 8);
             TagRead[11 + epc.Length + 4] = (byte)((lenWords) & 0xFF);//Low layer-- Data
-            TagRead[11 + epc.Length + 5] = (byte)0x7E;
+            TagRead[11 + epc.Length + 5] = RcpProtocol.ENDMARK;
             SendCommand(TagRead);
         }
 
@@ -224,8 +224,8 @@ namespace CommandDemo
             int lowLayerLength = 2 + epc.Length + 17;
             byte[] TagWrite = new byte[lowLayerLength];
             //Low layer-- Command Begin
-            TagWrite[0] = (byte)0xBB;
-            TagWrite[1] = (byte)0x00;
+            TagWrite[0] = RcpProtocol.PREAMBLE;
+            TagWrite[1] = RcpProtocol.RCP_MSG_CMD;
             TagWrite[2] = commandByte;
             TagWrite[3] = (byte)((lowLayerLength - 6) >> 8);
             TagWrite[4] = (byte)((lowLayerLength - 6) & 0xff);
@@ -251,28 +251,28 @@ namespace CommandDemo
             // and goes out as 0x04.
             TagWrite[11 + epc.Length + 5] = (byte)((((length) << 3 | 4) & 0xFF));
             TagWrite[11 + epc.Length + 6] = (byte)0x00;
-            TagWrite[11 + epc.Length + 7] = (byte)0x7E;
+            TagWrite[11 + epc.Length + 7] = RcpProtocol.ENDMARK;
             SendCommand(TagWrite);
         }
 
         private void GetFirmwareVersion()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x03, 0x00, 0x01, 0x01, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_RD_INF, 0x00, 0x01, 0x01, RcpProtocol.ENDMARK });
         }
 
         private void GetSession()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x2E, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_SESSION, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void SetSession(byte session)
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x2F, 0x00, 0x01, session, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_SESSION, 0x00, 0x01, session, RcpProtocol.ENDMARK });
         }
 
         private void SetReaderHbSend(bool enable)
         {
-            byte[] request = new byte[] { 0xBB, 0x00, 0xF7, 0x00, 0x01, 0x00, 0x7E };
+            byte[] request = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_READER_HBSEND, 0x00, 0x01, 0x00, RcpProtocol.ENDMARK };
             request[5] = enable ? (byte)0x01 : (byte)0x00;
             SendCommand(request);
         }
@@ -296,9 +296,9 @@ namespace CommandDemo
             }
 
             byte[] request = new byte[13 + tmem.Length];
-            request[0] = (byte)0xBB;
-            request[1] = (byte)0x00;
-            request[2] = (byte)0x0C;
+            request[0] = RcpProtocol.PREAMBLE;
+            request[1] = RcpProtocol.RCP_MSG_CMD;
+            request[2] = RcpProtocol.RCP_CMD_SET_C_SEL_PARM;
             request[3] = (byte)0x00;
             // One length byte: 7 fixed bytes (TAM, four pointer bytes, mask length, truncate) plus
             // the mask.
@@ -317,47 +317,47 @@ namespace CommandDemo
             {
                 Array.Copy(tmem, 0, request, 12, tmem.Length);
             }
-            request[12 + tmem.Length] = (byte)0x7E;
+            request[12 + tmem.Length] = RcpProtocol.ENDMARK;
             SendCommand(request);
         }
 
         private void GetSelectParameters()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x0B, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_C_SEL_PARM, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void GetQueryParameters()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x0D, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_C_QRY_PARM, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void SetQueryParameters(byte param1, byte param2)
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x0E, 0x00, 0x02, param1, param2, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_C_QRY_PARM, 0x00, 0x02, param1, param2, RcpProtocol.ENDMARK });
         }
 
         private void GetAntiCollisionMode()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x34, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_ANTICOL_MODE, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void SetAntiCollisionMode(byte mode, byte start, byte max, byte min)
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x35, 0x00, 0x04, mode, start, max, min, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_ANTICOL_MODE, 0x00, 0x04, mode, start, max, min, RcpProtocol.ENDMARK });
         }
         private void SetRFchannel(byte chNum, byte offset)
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x12, 0x00, 0x02, chNum, offset, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_CH, 0x00, 0x02, chNum, offset, RcpProtocol.ENDMARK });
         }
 
         private void GetRFchannel()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x11, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_CH, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void GetFrequencyHoppingTable()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x30, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_HOPPING_TBL, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         private void SetFrequencyHoppingTable(byte[] fhtIndex)
@@ -367,21 +367,21 @@ namespace CommandDemo
             // plus the indices. Example: 3 indices make a 10-byte frame with length 4.
             int response = fhtIndex.Length + 7;
             byte[] SetFHT = new byte[response];
-            SetFHT[0] = 0xBB;
-            SetFHT[1] = 0x00;
+            SetFHT[0] = RcpProtocol.PREAMBLE;
+            SetFHT[1] = RcpProtocol.RCP_MSG_CMD;
             SetFHT[2] = commandType;
             SetFHT[3] = (byte)((response - 6) >> 8);
             SetFHT[4] = (byte)((response - 6) & 0xff);
             SetFHT[5] = (byte)(fhtIndex.Length & 0xff);
             Array.Copy(fhtIndex, 0, SetFHT, 6, fhtIndex.Length);
 
-            SetFHT[response - 1] = (byte)0x7E;
+            SetFHT[response - 1] = RcpProtocol.ENDMARK;
             SendCommand(SetFHT);
         }
 
         private void GetFhLbt()
         {
-            SendCommand(new byte[] { 0xBB, 0x00, 0x13, 0x00, 0x00, 0x7E });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_GET_FH_LBT, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
 
         /// <summary>

@@ -269,7 +269,7 @@ namespace CommandDemo
             // Frames are 0xBB, a type byte, the command code, a 2-byte big-endian payload length,
             // the payload, then 0x7E. ParsePacket reads replies at the same offsets. If payload
             // bytes are added or removed, the length at bytes 3 and 4 must change with them.
-            byte[] cmdSetParam = new byte[] { 0xBB, 0x00, 0x16, 0x00, 0x02, bPowerMsb, bPowerLsb, 0x7E };
+            byte[] cmdSetParam = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_MODULE_TX_PWR, 0x00, 0x02, bPowerMsb, bPowerLsb, RcpProtocol.ENDMARK };
             SendCommand(cmdSetParam);
         }
 
@@ -281,7 +281,7 @@ namespace CommandDemo
             if (ant0)
             {
                 // 0x02 is the bit that the reply decoding maps to port 1; 0x04 maps to port 2.
-                byte[] cmdSetParam = new byte[] { 0xBB, 0x00, 0x1b, 0x00, 0x02, 0x02, 0x02, 0x7E };
+                byte[] cmdSetParam = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_ANTENNA, 0x00, 0x02, 0x02, 0x02, RcpProtocol.ENDMARK };
                 SendCommand(cmdSetParam);
                 // singleAntennaPort is set when the command is sent, not when the reader confirms
                 // it. Tags from 0x22/0x23 replies and the 0x1B result message are labelled with
@@ -290,7 +290,7 @@ namespace CommandDemo
             }
             else
             {
-                byte[] cmdSetParam = new byte[] { 0xBB, 0x00, 0x1b, 0x00, 0x02, 0x04, 0x04, 0x7E };
+                byte[] cmdSetParam = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_SET_ANTENNA, 0x00, 0x02, 0x04, 0x04, RcpProtocol.ENDMARK };
                 SendCommand(cmdSetParam);
                 singleAntennaPort = 2;
             }
@@ -304,7 +304,7 @@ namespace CommandDemo
         {
             byte lsb_readtime = (byte)readtime;
 
-            byte[] cmdStartInv = new byte[] { 0xBB, 0x00, 0x36, 0x00, 0x05, 0x02, 0x00, lsb_readtime, 0x00, 0x00, 0x7E };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_STRT_AUTO_READ_EX, 0x00, 0x05, 0x02, 0x00, lsb_readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -320,7 +320,7 @@ namespace CommandDemo
 
             // 0xA0 is used here and in the TID+RSSI variant, 0xC0 in the EPC-only ones. Bytes 8
             // and 9 carry the tag count and the read time.
-            byte[] cmdStartInv = new byte[] { 0xBB, 0x00, 0x3A, 0x00, 0x07, 0xA0, 0x00, 0x06, lsb_tagnumber, lsb_readtime, 0x00, 0x00, 0x7E };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xA0, 0x00, 0x06, lsb_tagnumber, lsb_readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -334,7 +334,7 @@ namespace CommandDemo
 
             byte lsb_tagnumber = (byte)tagnumber;
 
-            byte[] cmdStartInv = new byte[] { 0xBB, 0x00, 0x3A, 0x00, 0x07, 0xC0, 0x00, 0xFF, lsb_tagnumber, lsb_readtime, 0x00, 0x00, 0x7E };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xC0, 0x00, 0xFF, lsb_tagnumber, lsb_readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -351,7 +351,7 @@ namespace CommandDemo
             // Byte 6 is 1 only in the RSSI variants. This is the same offset ParsePacket reads as
             // the RSSI flag in 0x24 and 0x26 frames. Byte 7 takes the antenna selection from
             // selectAnts.
-            byte[] cmdStartInv = new byte[] { 0xBB, 0x00, 0x3A, 0x00, 0x07, 0xA0, 0x01, selectAnts, lsb_tagnumber, lsb_readtime, 0xFF, 0xFF, 0x7E };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xA0, 0x01, selectAnts, lsb_tagnumber, lsb_readtime, 0xFF, 0xFF, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -365,7 +365,7 @@ namespace CommandDemo
 
             byte lsb_tagnumber = (byte)tagnumber;
 
-            byte[] cmdStartInv = new byte[] { 0xBB, 0x00, 0x3A, 0x00, 0x07, 0xC0, 0x01, selectAnts, lsb_tagnumber, lsb_readtime, 0xFF, 0xFF, 0x7E };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xC0, 0x01, selectAnts, lsb_tagnumber, lsb_readtime, 0xFF, 0xFF, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -391,17 +391,17 @@ namespace CommandDemo
             PacketDisplay display = new PacketDisplay { form = this, packetData = packetData };
             switch (cmdCode)
             {
-                case 0xFF:
+                case RcpProtocol.RCP_RSP_FAILURE:
                     Console.WriteLine("Error Code:{0}, Cmd Code:{1}, Sub Error Code:{2}", packetData[5], packetData[6], packetData[7]);
                     break;
 
-                case 0x16:
+                case RcpProtocol.RCP_CMD_SET_MODULE_TX_PWR:
                     Console.WriteLine("RCP_CMD_SET_MODULE_TX_PWR");
                     printLog("\tSet Module Tx PWR:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x22:
-                case 0x23:
+                case RcpProtocol.RCP_CMD_READ_C_UII:
+                case RcpProtocol.RCP_CMD_READ_C_UII_RSSI:
                     {
                         StringBuilder epc = new StringBuilder();
                         StringBuilder pc = new StringBuilder();
@@ -464,10 +464,10 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x25:
+                case RcpProtocol.RCP_CMD_READ_C_UII_TID:
                     // Only frames with type byte 2 are decoded here. A first payload byte of 0x1F,
                     // or any other type byte, drops the frame without a log entry.
-                    if (packetData[5] != 0x1F && packetData[1] == 2)
+                    if (packetData[5] != 0x1F && packetData[1] == RcpProtocol.RCP_MSG_NOTI)
                     {
                         int dataLength = packetData[3] << 8 | packetData[4];
                         int pcWord = packetData[5] << 8 | packetData[6];
@@ -521,10 +521,10 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x24:
+                case RcpProtocol.RCP_CMD_READ_C_UII_DT:
                     // The layout from byte 5 is: a byte that must be at least 0x0F, the RSSI flag
                     // at 6, the antenna bit at 7, the PC at 8 and 9, then the EPC and the TID.
-                    if (packetData[5] >= 0x0F && packetData[1] == 2)
+                    if (packetData[5] >= 0x0F && packetData[1] == RcpProtocol.RCP_MSG_NOTI)
                     {
                         int dataLength = packetData[3] << 8 | packetData[4];
                         // A one-byte payload of 0x1F carries no tag and is skipped.
@@ -611,8 +611,8 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x26:
-                    if (packetData[5] >= 0x0F && packetData[1] == 2)
+                case RcpProtocol.RCP_CMD_READ_C_EX:
+                    if (packetData[5] >= 0x0F && packetData[1] == RcpProtocol.RCP_MSG_NOTI)
                     {
                         int dataLength = packetData[3] << 8 | packetData[4];
                         if (dataLength == 1 && packetData[5] == 0x1F)
@@ -675,52 +675,52 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0xE1:
+                case RcpProtocol.CUST_RCP_CMD_SET_READERMODE:
                     break;
 
-                case 0xF1:
+                case RcpProtocol.RCP_CMD_HEARTBEAT:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " HEARTBEAT");
                     Console.WriteLine("{0}, {1},heartbeat\r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t HEARTBEAT");
                     break;
 
-                case 0xF2:
+                case RcpProtocol.RCP_CMD_FEEDDOG:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " FEEDDOG");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t FEEDDOG");
                     Console.WriteLine("{0}, {1},feeddog \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0xF3:
+                case RcpProtocol.RCP_CMD_STOPFEEDDOG:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " STOPFEEDDOG");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.WARN, this.GetType(), "[" + readerIP + "],\t STOPFEEDDOG");
                     Console.WriteLine("{0}, {1},STOPFEEDDOG \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0xF6:
+                case RcpProtocol.RCP_CMD_SET_HEARTBEAT:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " SET_HEARTBEAT");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t SET_HEARTBEAT");
                     Console.WriteLine("{0}, {1},RCP_CMD_SET_HEARTBEAT \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0xF4:
+                case RcpProtocol.RCP_CMD_OPEN:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " OPEN module");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t OPEN module");
                     Console.WriteLine("{0}, {1},RCP_CMD_OPEN \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0xF5:
+                case RcpProtocol.RCP_CMD_CLOSE:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " CLOSE module");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t CLOSE module");
                     Console.WriteLine("{0}, {1},RCP_CMD_CLOSE \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0x37:
+                case RcpProtocol.RCP_CMD_STOP_AUTO_READ_EX:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " Stop Inventory");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t Stop Inventory");
                     Console.WriteLine("{0}, {1},Stop Inventory \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0x03:
+                case RcpProtocol.RCP_CMD_GET_RD_INF:
                     {
                         int versionLength = (packetData[3] << 8) | packetData[4];
                         string ver = Encoding.ASCII.GetString(packetData, 5, versionLength);
@@ -732,80 +732,80 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0xF7:
+                case RcpProtocol.RCP_CMD_SET_READER_HBSEND:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " SET_READER_HBSEND");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t SET_READER_HBSEND");
                     Console.WriteLine("{0}, {1},RCP_CMD_SET_READER_HBSEND \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0x08:
+                case RcpProtocol.RCP_CMD_CTL_RESET:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " Reset Reader");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t Reset Reader");
                     Console.WriteLine("{0}, {1},Reset Reader \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0x3A:
+                case RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI:
                     printLog("\t" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " MultiAnt_Inventory");
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\t MultiAnt_Inventory");
                     Console.WriteLine("{0}, {1},RCP_CMD_START_AUTO_READ_MULTI \r\n", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"), cmdCode.ToString("X"));
                     break;
 
-                case 0x2E:
+                case RcpProtocol.RCP_CMD_GET_SESSION:
                     printLog("\tGet Session:" + packetData[5].ToString("X"));
                     LogHelper.MyLogger.WriteLog(LogHelper.LogLevel.INFO, this.GetType(), "[" + readerIP + "],\tGet Session:" + packetData[5].ToString("X"));
                     Invoke(new crossThreadUpdateUI(display.ShowSession));
                     break;
 
-                case 0x2F:
+                case RcpProtocol.RCP_CMD_SET_SESSION:
                     printLog("\tSet Session:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x34:
+                case RcpProtocol.RCP_CMD_GET_ANTICOL_MODE:
                     printLog("\tGet Anti-collision Mode:" + packetData[5].ToString("X"));
                     Invoke(new crossThreadUpdateUI(display.ShowAntiCollisionMode));
                     break;
 
-                case 0x35:
+                case RcpProtocol.RCP_CMD_SET_ANTICOL_MODE:
                     printLog("\tSet Anti-collision Mode:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x0D:
+                case RcpProtocol.RCP_CMD_GET_C_QRY_PARM:
                     printLog("\tGet Query Param.:" + Convert.ToString(packetData[5], 2) + "," + Convert.ToString(packetData[6], 2) + ",");
                     Invoke(new crossThreadUpdateUI(display.ShowQueryParameters));
                     break;
 
-                case 0x0E:
+                case RcpProtocol.RCP_CMD_SET_C_QRY_PARM:
                     printLog("\tSet Query Param:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x0B:
+                case RcpProtocol.RCP_CMD_GET_C_SEL_PARM:
                     printLog("\tGet Select Param.:" + Convert.ToString(packetData[5], 2) + ",length:" + packetData[10].ToString() + ",");
                     Invoke(new crossThreadUpdateUI(display.ShowSelectParameters));
                     break;
 
-                case 0x0C:
+                case RcpProtocol.RCP_CMD_SET_C_SEL_PARM:
                     printLog("\tSet Select Param:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x11:
+                case RcpProtocol.RCP_CMD_GET_CH:
                     printLog("\tGET RF channel:" + packetData[5].ToString() + "," + packetData[6].ToString());
                     Invoke(new crossThreadUpdateUI(display.ShowChannel));
                     break;
 
-                case 0x12:
+                case RcpProtocol.RCP_CMD_SET_CH:
                     printLog("\tSET RF channel:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x07:
+                case RcpProtocol.RCP_CMD_SET_REGION:
                     printLog("\tSET Region:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x06:
+                case RcpProtocol.RCP_CMD_GET_REGION:
                     printLog("\tGET Region:" + packetData[5].ToString("X"));
                     Invoke(new crossThreadUpdateUI(display.ShowRegion));
                     break;
 
-                case 0x1B:
+                case RcpProtocol.RCP_CMD_SET_ANTENNA:
                     {
                         string msg = String.Format("\tSET Antenna{0}:{1}", singleAntennaPort, (packetData[5] == 0 ? "Success!" : "Fail!"));
                         printLog(msg);
@@ -813,11 +813,11 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x36:
+                case RcpProtocol.RCP_CMD_STRT_AUTO_READ_EX:
                     printLog("\tStart Auto read2:" + (packetData[5] == 0 ? "Success!" : "Fail!"));
                     break;
 
-                case 0x38:
+                case RcpProtocol.RCP_CMD_STRT_AUTO_READ_RSSI:
                     {
                         string msg = "\tStart Auto read RSSI:" + (packetData[5] == 0 ? "Success!" : "Fail!");
                         printLog(msg);
@@ -825,7 +825,7 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x46:
+                case RcpProtocol.RCP_CMD_WRIT_C_DT:
                     {
                         string msg = "\tWrite Tag:" + (packetData[5] == 0 ? "Success!" : "Fail!");
                         printLog(msg);
@@ -833,9 +833,9 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x29:
+                case RcpProtocol.RCP_CMD_READ_C_DT:
                     // Only type 1 frames are shown as tag data; other types are logged as unknown.
-                    if (packetData[1] == 1)
+                    if (packetData[1] == RcpProtocol.RCP_MSG_RSP)
                     {
                         StringBuilder tagData = new StringBuilder();
                         int tagLength = packetData[4];
@@ -862,7 +862,7 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x31:
+                case RcpProtocol.RCP_CMD_SET_HOPPING_TBL:
                     {
                         string msg = "\tSET Frequency Hopping Table:" + (packetData[5] == 0 ? "Success!" : "Fail!");
                         printLog(msg);
@@ -870,10 +870,10 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x30:
+                case RcpProtocol.RCP_CMD_GET_HOPPING_TBL:
                     // Only type 1 frames update the channel table; other types are logged as
                     // unknown.
-                    if (packetData[1] == 1)
+                    if (packetData[1] == RcpProtocol.RCP_MSG_RSP)
                     {
                         string msg = "\tGET Frequency Hopping Table:";
                         byte dataLength = packetData[4];
@@ -909,7 +909,7 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x14:
+                case RcpProtocol.RCP_CMD_SET_FH_LBT:
                     {
                         string msg = "\tSET FH and LBT:" + (packetData[5] == 0 ? "Success!" : "Fail!");
                         printLog(msg);
@@ -917,8 +917,8 @@ namespace CommandDemo
                     }
                     break;
 
-                case 0x13:
-                    if (packetData[1] == 1)
+                case RcpProtocol.RCP_CMD_GET_FH_LBT:
+                    if (packetData[1] == RcpProtocol.RCP_MSG_RSP)
                     {
                         printLog("\tGET FH and LBT:Success!");
                         Invoke(new crossThreadUpdateUI(display.ShowFhLbt));

@@ -330,9 +330,9 @@ namespace CommandDemo
 
             // Frame layout: 5 fixed header bytes, 16-bit fields big-endian, mode bytes at 13 and
             // 14, then 2 fixed trailing bytes. Total length is always 17.
-            parm[0] = 0xBB;
-            parm[1] = 0x00;
-            parm[2] = 0x14;
+            parm[0] = RcpProtocol.PREAMBLE;
+            parm[1] = RcpProtocol.RCP_MSG_CMD;
+            parm[2] = RcpProtocol.RCP_CMD_SET_FH_LBT;
             parm[3] = 0x00;
             parm[4] = 0x0B;
             // ReadTime 300 (0x012C) is sent as 0x01 then 0x2C.
@@ -377,7 +377,7 @@ namespace CommandDemo
                 parm[14] = 0x00;
             }
             parm[15] = 0x00;
-            parm[16] = 0x7E;
+            parm[16] = RcpProtocol.ENDMARK;
 
             SetFhLbt(parm);
         }
