@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Each job of the window, driven as a user drives it, against the stand-in reader.
+    /// Each use of the window, driven as a user drives it, against the stand-in reader.
     /// </summary>
     public class WindowTests
     {

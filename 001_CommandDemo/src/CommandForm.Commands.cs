@@ -26,30 +26,26 @@ namespace CommandDemo
             // then back to linear amplitude, and the two are combined as sqrt(I^2 + Q^2). Example:
             // I = Q = 100 with no attenuation gives -23 dB, 0.0708 each, combined 0.1001, printed
             // as "-20.0".
-            double rssi_P = (20 * Math.Log10(rssi_i_msg) - ATTEN1_msg - 33 - 30);
-            double rssi_Sp = (20 * Math.Log10(rssi_q_msg) - ATTEN2_msg - 33 - 30);
-            rssi_P = Math.Pow(10, rssi_P / 20);
-            rssi_Sp = Math.Pow(10, rssi_Sp / 20);
-            P = Math.Sqrt(Math.Pow(rssi_P, 2) + Math.Pow(rssi_Sp, 2));
+            double levelI = (20 * Math.Log10(rssi_i_msg) - ATTEN1_msg - 33 - 30);
+            double levelQ = (20 * Math.Log10(rssi_q_msg) - ATTEN2_msg - 33 - 30);
+            levelI = Math.Pow(10, levelI / 20);
+            levelQ = Math.Pow(10, levelQ / 20);
+            P = Math.Sqrt(Math.Pow(levelI, 2) + Math.Pow(levelQ, 2));
 
             return string.Format("{0:0.0}", 20 * Math.Log10(P));
         }
 
         private void StartInventoryWithTID( byte tagnumber,  byte readtime)
         {
-            byte offset = readtime;
-            byte len = tagnumber;
             // Payload is tagnumber, readtime, then two zero bytes; every caller shown passes 0 for
             // both.
-            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_READ_C_UII_TID, 0x00, 0x04, len, offset, 0x00, 0x00, RcpProtocol.ENDMARK });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_READ_C_UII_TID, 0x00, 0x04, tagnumber, readtime, 0x00, 0x00, RcpProtocol.ENDMARK });
         }
         private void StartInventoryWithRSSI( byte tagnumber,  byte readtime)
         {
-            byte offset = readtime;
-            byte len = tagnumber;
             // Payload 0x02, tagnumber, readtime, 0xFF, 0xFF; the length field 5 counts these
             // bytes.
-            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_STRT_AUTO_READ_RSSI, 0x00, 0x05, 0x02, len, offset, 0xFF, 0xFF, RcpProtocol.ENDMARK });
+            SendCommand(new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_STRT_AUTO_READ_RSSI, 0x00, 0x05, 0x02, tagnumber, readtime, 0xFF, 0xFF, RcpProtocol.ENDMARK });
         }
         private void StopInventory()
         {
@@ -135,7 +131,7 @@ namespace CommandDemo
             byte[] TagWrite = new byte[lowLayerLength];
             // In the EPC bank the EPC starts at word 2, after the CRC and PC words, so bank 1
             // offsets count from the EPC start. Example: offset 0 is sent as word 2.
-            if (mb == 1)
+            if (mb == (byte)CF_Parameter.Bank.EPC)
             {
                 offset = offset + 2;
             }
@@ -161,9 +157,9 @@ namespace CommandDemo
             TagWrite[11 + epc.Length + 2] = (byte)(offset & 0xFF);
             // The count field is bytes / 2, so data must be a whole number of words. Example: 8
             // bytes are sent as 4 words.
-            int DataIndex = TData.Length / 2;
-            TagWrite[11 + epc.Length + 3] = (byte)((DataIndex) >> 8);
-            TagWrite[11 + epc.Length + 4] = (byte)((DataIndex) & 0xFF);//Low layer-- Data
+            int wordCount = TData.Length / 2;
+            TagWrite[11 + epc.Length + 3] = (byte)(wordCount >> 8);
+            TagWrite[11 + epc.Length + 4] = (byte)(wordCount & 0xFF);//Low layer-- Data
             Array.Copy(TData,0, TagWrite,11 + epc.Length + 5, TData.Length);
             TagWrite[11 + epc.Length + TData.Length + 5] = RcpProtocol.ENDMARK;
             SendCommand(TagWrite);
@@ -174,7 +170,7 @@ namespace CommandDemo
             int lowLayerLength = epc.Length + 17;
             byte[] TagRead = new byte[lowLayerLength];
             // Same EPC bank shift as in Tag_Write: offset 0 of bank 1 is sent as word 2.
-            if (mb == 1)
+            if (mb == (byte)CF_Parameter.Bank.EPC)
             {
                 offset = offset + 2;
             }
@@ -216,7 +212,6 @@ namespace CommandDemo
          /// </summary>
          private void Tag_ChangeEPClength(String targetEPC, String password, uint length)
         {
-            byte commandByte = 0x46;
             // Word 1 is addressed directly here, without the +2 shift that Tag_READ and Tag_Write
             // apply to bank 1.
             byte offset = 0x01;
@@ -226,7 +221,7 @@ namespace CommandDemo
             //Low layer-- Command Begin
             TagWrite[0] = RcpProtocol.PREAMBLE;
             TagWrite[1] = RcpProtocol.RCP_MSG_CMD;
-            TagWrite[2] = commandByte;
+            TagWrite[2] = RcpProtocol.RCP_CMD_WRIT_C_DT;
             TagWrite[3] = (byte)((lowLayerLength - 6) >> 8);
             TagWrite[4] = (byte)((lowLayerLength - 6) & 0xff);
             //Low layer-- REQUEST begin
@@ -239,18 +234,18 @@ namespace CommandDemo
             {
                 Array.Copy(epc, 0, TagWrite, 11, epc.Length);
             }
-            TagWrite[11 + epc.Length] = (byte)0x01; //epcBank
+            TagWrite[11 + epc.Length] = (byte)CF_Parameter.Bank.EPC;
             TagWrite[11 + epc.Length + 1] = (byte)(offset >> 8);
             TagWrite[11 + epc.Length + 2] = (byte)(offset & 0xFF);
-            int DataIndex = 1;
-            TagWrite[11 + epc.Length + 3] = (byte)((DataIndex) >> 8);
-            TagWrite[11 + epc.Length + 4] = (byte)((DataIndex) & 0xFF);//Low layer-- Data
+            int wordCount = 1;
+            TagWrite[11 + epc.Length + 3] = (byte)(wordCount >> 8);
+            TagWrite[11 + epc.Length + 4] = (byte)(wordCount & 0xFF);//Low layer-- Data
             // PC word high byte: the length in words shifted into the top five bits, plus 0x04.
             // Example: length 6 (a 12-byte EPC) gives 0x34, and with the 0x00 low byte below the
             // word written is 0x3400. Lengths above 31 lose their high bits; 32 shifts to 0x100
             // and goes out as 0x04.
-            TagWrite[11 + epc.Length + 5] = (byte)((((length) << 3 | 4) & 0xFF));
-            TagWrite[11 + epc.Length + 6] = (byte)0x00;
+            TagWrite[11 + epc.Length + 5] = (byte)((length << 3 | 4) & 0xFF);
+            TagWrite[11 + epc.Length + 6] = 0x00;
             TagWrite[11 + epc.Length + 7] = RcpProtocol.ENDMARK;
             SendCommand(TagWrite);
         }
@@ -299,14 +294,14 @@ namespace CommandDemo
             request[0] = RcpProtocol.PREAMBLE;
             request[1] = RcpProtocol.RCP_MSG_CMD;
             request[2] = RcpProtocol.RCP_CMD_SET_C_SEL_PARM;
-            request[3] = (byte)0x00;
+            request[3] = 0x00;
             // One length byte: 7 fixed bytes (TAM, four pointer bytes, mask length, truncate) plus
             // the mask.
             request[4] = (byte)(7 + tmem.Length);
-            request[5] = (byte)TAM;
+            request[5] = TAM;
             // The pointer is sent as four big-endian bytes; only the low 16 bits can be nonzero.
-            request[6] = (byte)(0x00);
-            request[7] = (byte)(0x00);
+            request[6] = 0x00;
+            request[7] = 0x00;
             request[8] = (byte)((pointer & 0xFF00) >> 8);
             request[9] = (byte)(pointer & 0xFF);
             request[10] = tmem_len;
@@ -362,20 +357,19 @@ namespace CommandDemo
 
         private void SetFrequencyHoppingTable(byte[] fhtIndex)
         {
-            byte commandType = 0x31;
             // The frame is the indices plus 7 bytes, and the length field counts the count byte
             // plus the indices. Example: 3 indices make a 10-byte frame with length 4.
-            int response = fhtIndex.Length + 7;
-            byte[] SetFHT = new byte[response];
+            int frameLength = fhtIndex.Length + 7;
+            byte[] SetFHT = new byte[frameLength];
             SetFHT[0] = RcpProtocol.PREAMBLE;
             SetFHT[1] = RcpProtocol.RCP_MSG_CMD;
-            SetFHT[2] = commandType;
-            SetFHT[3] = (byte)((response - 6) >> 8);
-            SetFHT[4] = (byte)((response - 6) & 0xff);
+            SetFHT[2] = RcpProtocol.RCP_CMD_SET_HOPPING_TBL;
+            SetFHT[3] = (byte)((frameLength - 6) >> 8);
+            SetFHT[4] = (byte)((frameLength - 6) & 0xff);
             SetFHT[5] = (byte)(fhtIndex.Length & 0xff);
             Array.Copy(fhtIndex, 0, SetFHT, 6, fhtIndex.Length);
 
-            SetFHT[response - 1] = RcpProtocol.ENDMARK;
+            SetFHT[frameLength - 1] = RcpProtocol.ENDMARK;
             SendCommand(SetFHT);
         }
 
@@ -436,8 +430,7 @@ namespace CommandDemo
  
         private void setAntPowerBtn_Click(object sender, EventArgs e)
         {
-            int p = (int)ant1PowerNb.Value;
-            setPower(p);
+            setPower((int)ant1PowerNb.Value);
         }
 
         private void startInvBtn_Click(object sender, EventArgs e)
@@ -466,22 +459,22 @@ namespace CommandDemo
                 // Antenna bit mask: ant0Cb is 0x02, ant1Cb 0x04, on up to ant7Cb 0x80, and ant8Cb
                 // maps to 0x01. Example: ant0Cb and ant8Cb checked give 0x03.
                 selectAnts = (byte)(
-                (ant0Cb.Checked ? (byte)0x02 : (byte)0x00) |
-                (ant1Cb.Checked ? (byte)0x04 : (byte)0x00) |
-                (ant3Cb.Checked ? (byte)0x08 : (byte)0x00) |
-                (ant4Cb.Checked ? (byte)0x10 : (byte)0x00) |
-                (ant5Cb.Checked ? (byte)0x20 : (byte)0x00) |
-                (ant6Cb.Checked ? (byte)0x40 : (byte)0x00) |
-                (ant7Cb.Checked ? (byte)0x80 : (byte)0x00) |
-                (ant8Cb.Checked ? (byte)0x01 : (byte)0x00));
+                (ant0Cb.Checked ? 0x02 : 0x00) |
+                (ant1Cb.Checked ? 0x04 : 0x00) |
+                (ant3Cb.Checked ? 0x08 : 0x00) |
+                (ant4Cb.Checked ? 0x10 : 0x00) |
+                (ant5Cb.Checked ? 0x20 : 0x00) |
+                (ant6Cb.Checked ? 0x40 : 0x00) |
+                (ant7Cb.Checked ? 0x80 : 0x00) |
+                (ant8Cb.Checked ? 0x01 : 0x00));
                 Console.WriteLine("selant:" + selectAnts);
                 if (checkBoxTid.Checked)
                 {
-                    StartInventoryMultiAntWithTID_RSSI((byte)0x00, (byte)0x00);
+                    StartInventoryMultiAntWithTID_RSSI(0, 0);
                 }
                 else
                 {
-                    StartInventoryMultiAntWithRSSI((byte)0x00, (byte)0x00);
+                    StartInventoryMultiAntWithRSSI(0, 0);
                 }
             }
             else
@@ -917,27 +910,27 @@ namespace CommandDemo
 
         private void buttonSetSession_Click(object sender, EventArgs e)
         {
-            byte[] data = new byte[4];
+            byte session;
             if (radioButtonSessionDev.Checked)
             {
                 // 0xF0 is sent for the Dev option; with no option checked nothing is sent.
-                data[0] = 0xF0;
+                session = 0xF0;
             }
             else if (radioButtonSession0.Checked)
             {
-                data[0] = 0x00;
+                session = 0x00;
             }
             else if (radioButtonSession1.Checked)
             {
-                data[0] = 0x01;
+                session = 0x01;
             }
             else if (radioButtonSession2.Checked)
             {
-                data[0] = 0x02;
+                session = 0x02;
             }
             else if (radioButtonSession3.Checked)
             {
-                data[0] = 0x03;
+                session = 0x03;
             }
             else
             {
@@ -945,7 +938,7 @@ namespace CommandDemo
                 MyLogger.WriteLog(LogLevel.ERROR, this.GetType(), "[" + readerIP + "],Please check section!");
                 return;
             }
-            SetSession(data[0]);
+            SetSession(session);
         }
 
         private void btnControlPanel_Click(object sender, EventArgs e)
@@ -1074,18 +1067,17 @@ namespace CommandDemo
 
         private void buttonSetCh_Click(object sender, EventArgs e)
         {
-           byte[] data = new byte[4];
+           byte channel;
             try
             {
-                data[0] = Byte.Parse(cbCh.Text);
+                channel = Byte.Parse(cbCh.Text);
             }
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 return;
             }
-            data[1] = 0x00;
-            SetRFchannel(data[0], data[1]);
+            SetRFchannel(channel, 0x00);
         }
 
         private void InitcbCh()

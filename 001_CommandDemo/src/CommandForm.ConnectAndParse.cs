@@ -20,7 +20,7 @@ namespace CommandDemo
     {
         private IClient client = null;
 
-        private HashSet<string> hs_tag = new HashSet<string>();		//for rssi counter
+        private HashSet<string> hs_tag = new HashSet<string>();		//EPCs for the target EPC list
 
         private bool bEnableSendHB = false;
         private bool bMonitorHBThreadExit = false;
@@ -169,8 +169,7 @@ namespace CommandDemo
             else
                 client = new TCPClient(comboBoxIP.Text.Split(',')[0], Convert.ToInt32(textBox_port.Text));
 
-            Boolean bFlag = client.Connect();
-            if (bFlag == true)
+            if (client.Connect())
             {
                 if (ipRb.Checked)
                 {
@@ -302,9 +301,7 @@ namespace CommandDemo
         /// <param name="readtime">It means the command read time = sum(param.) * 100ms</param>
         private void StartInventory(byte readtime)
         {
-            byte lsb_readtime = (byte)readtime;
-
-            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_STRT_AUTO_READ_EX, 0x00, 0x05, 0x02, 0x00, lsb_readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_STRT_AUTO_READ_EX, 0x00, 0x05, 0x02, 0x00, readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -314,13 +311,9 @@ namespace CommandDemo
         /// <param name="readtime">It means the command read time = sum(param.) * 100ms</param>
         private void StartInventoryMultiAntWithTID(byte tagnumber, byte readtime)
         {
-            byte lsb_readtime = (byte)readtime;
-
-            byte lsb_tagnumber = (byte)tagnumber;
-
             // 0xA0 is used here and in the TID+RSSI variant, 0xC0 in the EPC-only ones. Bytes 8
             // and 9 carry the tag count and the read time.
-            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xA0, 0x00, 0x06, lsb_tagnumber, lsb_readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xA0, 0x00, 0x06, tagnumber, readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -330,11 +323,7 @@ namespace CommandDemo
         /// <param name="readtime">It means the command read time = sum(param.) * 100ms</param>
         private void StartInventoryMultiAnt(byte tagnumber, byte readtime)
         {
-            byte lsb_readtime = (byte)readtime;
-
-            byte lsb_tagnumber = (byte)tagnumber;
-
-            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xC0, 0x00, 0xFF, lsb_tagnumber, lsb_readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xC0, 0x00, 0xFF, tagnumber, readtime, 0x00, 0x00, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -344,14 +333,10 @@ namespace CommandDemo
         /// <param name="readtime">It means the command read time = sum(param.) * 100ms</param>
         private void StartInventoryMultiAntWithTID_RSSI(byte tagnumber, byte readtime)
         {
-            byte lsb_readtime = (byte)readtime;
-
-            byte lsb_tagnumber = (byte)tagnumber;
-
             // Byte 6 is 1 only in the RSSI variants. This is the same offset ParsePacket reads as
             // the RSSI flag in 0x24 and 0x26 frames. Byte 7 takes the antenna selection from
             // selectAnts.
-            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xA0, 0x01, selectAnts, lsb_tagnumber, lsb_readtime, 0xFF, 0xFF, RcpProtocol.ENDMARK };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xA0, 0x01, selectAnts, tagnumber, readtime, 0xFF, 0xFF, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 
@@ -361,11 +346,7 @@ namespace CommandDemo
         /// <param name="readtime">It means the command read time = sum(param.) * 100ms</param>
         private void StartInventoryMultiAntWithRSSI(byte tagnumber, byte readtime)
         {
-            byte lsb_readtime = (byte)readtime;
-
-            byte lsb_tagnumber = (byte)tagnumber;
-
-            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xC0, 0x01, selectAnts, lsb_tagnumber, lsb_readtime, 0xFF, 0xFF, RcpProtocol.ENDMARK };
+            byte[] cmdStartInv = new byte[] { RcpProtocol.PREAMBLE, RcpProtocol.RCP_MSG_CMD, RcpProtocol.RCP_CMD_START_AUTO_READ_MULTI, 0x00, 0x07, 0xC0, 0x01, selectAnts, tagnumber, readtime, 0xFF, 0xFF, RcpProtocol.ENDMARK };
             SendCommand(cmdStartInv);
         }
 

@@ -15,10 +15,6 @@ namespace CommandDemo
 
             public byte[] packetData;
 
-            public PacketDisplay()
-            {
-            }
-
             internal void ShowSession()
             {
                 // 240 selects the Dev button and 0 to 3 select the matching session. Any other
@@ -192,10 +188,6 @@ namespace CommandDemo
 
             public CommandForm.PacketDisplay owner;
 
-            public VersionDisplay()
-            {
-            }
-
             internal void ShowVersion()
             {
                 // Only trailing NUL characters are removed. NULs inside the string stay.
@@ -209,10 +201,6 @@ namespace CommandDemo
 
             public CommandForm.PacketDisplay owner;
 
-            public TagDisplay()
-            {
-            }
-
             internal void ShowTag()
             {
                 owner.form.accessTb.Text = tagStr;
@@ -225,10 +213,6 @@ namespace CommandDemo
 
             public CommandForm.PacketDisplay owner;
 
-            public HoppingDisplay()
-            {
-            }
-
             /// <summary>
             /// The first tablesize entries of form.getRfidChannelIndex are used as item indices, so
             /// it must hold at least that many. Boxes are only checked here, never unchecked.
@@ -237,7 +221,7 @@ namespace CommandDemo
             {
                 for (int i = 0; i < tablesize; i++)
                 {
-                    owner.form.checkedListBoxHopping.SetItemChecked((int)owner.form.getRfidChannelIndex[i], true);
+                    owner.form.checkedListBoxHopping.SetItemChecked(owner.form.getRfidChannelIndex[i], true);
                 }
             }
         }

@@ -311,7 +311,7 @@ namespace CommandDemo
         {
             byte[] parm = new byte[17];
             UInt16 ReadTime, IdleTime, CwSenseTime;
-            UInt16 tmp;
+            Int16 lbtLevel;
             float LbtRfLevel;
             try
             {
@@ -344,9 +344,9 @@ namespace CommandDemo
             parm[10] = (byte)((CwSenseTime >> 0) & 0xFF);
             // The level is sent in tenths, truncated toward zero: 8.5 becomes 85, sent as 0x00
             // 0x55.
-            tmp = (UInt16)(Int16)(LbtRfLevel * 10);
-            parm[11] = (byte)((tmp >> 8) & 0xFF);
-            parm[12] = (byte)((tmp >> 0) & 0xFF);
+            lbtLevel = (Int16)(LbtRfLevel * 10);
+            parm[11] = (byte)((lbtLevel >> 8) & 0xFF);
+            parm[12] = (byte)((lbtLevel >> 0) & 0xFF);
 
             // These checks are not exclusive. A later checked box overwrites the bytes of an
             // earlier one, so cbLBTwithFH wins if several are checked.

@@ -14,9 +14,5 @@ namespace CommandDemo
         public string PORT = "";
 
         public string RSSI = "";
-
-        public ListTag()
-        {
-        }
     }
 }

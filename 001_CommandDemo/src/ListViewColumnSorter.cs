@@ -25,10 +25,9 @@ namespace CommandDemo
         /// </summary>
         public int Compare(object x, object y)
         {
-            int result;
             ListViewItem itemX = (ListViewItem)x;
             ListViewItem itemY = (ListViewItem)y;
-            result = ObjectCompare.Compare(itemX.SubItems[ColumnToSort].Text, itemY.SubItems[ColumnToSort].Text);
+            int result = ObjectCompare.Compare(itemX.SubItems[ColumnToSort].Text, itemY.SubItems[ColumnToSort].Text);
             if (OrderOfSort == SortOrder.Ascending)
             {
                 return result;

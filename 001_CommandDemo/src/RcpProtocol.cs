@@ -138,10 +138,6 @@ namespace CommandDemo
         public const byte RCP_CMD_NACK = 255;
         public const byte RCP_RSP_FAILURE = 255;
 
-        public RcpProtocol()
-        {
-        }
-
         public enum InfoType : byte
         {
             RDR_MODEL = 0,

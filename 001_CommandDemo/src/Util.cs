@@ -54,16 +54,10 @@ namespace CommandDemo
         /// </summary>
         public static double DateDiffMillSecond(DateTime endTime, DateTime startTime)
         {
-            double result;
             TimeSpan endSpan = new TimeSpan(endTime.Ticks);
             TimeSpan startSpan = new TimeSpan(startTime.Ticks);
             TimeSpan diff = endSpan.Subtract(startSpan).Duration();
-            result = diff.TotalMilliseconds;
-            return result;
-        }
-
-        public Util()
-        {
+            return diff.TotalMilliseconds;
         }
 
         private static char[] hexDigits = new char[]
