@@ -22,7 +22,7 @@ elif [ ! -f "$standin" ]; then
     exit 1
 fi
 if [ $# -eq 0 ]; then
-    set -- mono "$root/001_CommandDemo/bin/Debug/net48/CommandDemo.exe"
+    set -- mono "$root/CommandDemo/bin/Debug/net48/CommandDemo.exe"
     if [ -z "${DISPLAY:-}" ]; then
         set -- xvfb-run -a "$@"
     fi
